@@ -145,7 +145,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 );
             solidData.Append(holeSolidData);
 
-            solidData.TransformViewDirection(ViewDirection.PlusZ, false);
+            solidData.TransformViewDirection(ViewDirection.XZ, false);
 
             return solidData;
         }

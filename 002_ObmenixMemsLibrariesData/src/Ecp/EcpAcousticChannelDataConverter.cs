@@ -117,7 +117,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			// 合体
 			SslSolidData solidData = SslSolidData.IncludeSolid(outerShape, innerShape);
 			// The combined solid is reoriented to the Back view before being returned.
-			solidData.TransformViewDirection(ViewDirection.Back, false);
+			solidData.TransformViewDirection(ViewDirection.XZ, false);
 			return solidData;
 		}
 		#endregion

@@ -138,7 +138,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 innerSolidData
                 );
 
-            solidData.TransformViewDirection(ViewDirection.PlusZ, false);
+            solidData.TransformViewDirection(ViewDirection.XZ, false);
 
             return solidData;
         }

@@ -88,7 +88,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             // returned.
             result = SslSolidData.IncludeSolid(pipeFrame, pipe);
 
-            result.TransformViewDirection(ViewDirection.Front, false);
+            result.TransformViewDirection(ViewDirection.XZ, false);
 
             return result;
         }

@@ -758,8 +758,8 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			double minDistanceComponent= double.MaxValue;
 			int minCount = 0;
 			EcpComponent ecpComponent = null;
-			GeometryAlignmentTableData tableDataA = null;
-			GeometryAlignmentTableData tableDataB = null;
+			GeometryAlignmentTableData tableDataA = default(GeometryAlignmentTableData);
+			GeometryAlignmentTableData tableDataB = default(GeometryAlignmentTableData);
 			GeometryArrangementTableRow tableRowA = null;
 			GeometryArrangementTableRow tableRowB = null;
 
@@ -1225,7 +1225,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			int componentHashCount = 0;
 			EcpComponent component = null;
 			EcpComponentParameter componentParameter = null;
-			GeometricRotateFlipType eRotateFlipType = GeometricRotateFlipType.NoneFlip;
+			GeometricRotateFlipType eRotateFlipType = GeometricRotateFlipType.RotateNoneFlipNone;
 			GeometryArrangementTableRow[] gTableRows = null;
 			// Prefix offsets into _geoTableRows: component k owns rows [parameterHashCount[k],
 			// parameterHashCount[k+1]). The extra slot holds the total count.
@@ -1249,7 +1249,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 				// its rotated first box back to the origin. That shift is expressed in the
 				// unrotated frame and applied, and it is kept in reversalOffset in component order
 				// so it can be added back when the final offset is applied.
-				if (eRotateFlipType != GeometricRotateFlipType.NoneFlip)
+				if (eRotateFlipType != GeometricRotateFlipType.RotateNoneFlipNone)
 				{
 					oldBounds = componentParameter.BoundingBoxes[0];
 					oldBounds.RotateFlip(eRotateFlipType, false);
@@ -1627,7 +1627,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 									eachAdd /= eachManyAlign;
 									eachManyAlign = 1;
 								}
-								if (component.RotateFlipType != GeometricRotateFlipType.NoneFlip)
+								if (component.RotateFlipType != GeometricRotateFlipType.RotateNoneFlipNone)
 								{
 									eachAdd.RotateFlip(component.RotateFlipType, true);
 									// reversalOffset holds entries only for rotated components, in
@@ -1655,7 +1655,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 					{
 						eachAdd /= eachManyAlign;
 					}
-					if (component.RotateFlipType != GeometricRotateFlipType.NoneFlip)
+					if (component.RotateFlipType != GeometricRotateFlipType.RotateNoneFlipNone)
 					{
 						eachAdd.RotateFlip(component.RotateFlipType, true);
 						eachAdd += reversalOffset[z];

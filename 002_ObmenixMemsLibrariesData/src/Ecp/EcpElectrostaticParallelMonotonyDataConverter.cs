@@ -131,7 +131,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 
 			// The view is changed only after both blocks are built and the density is set, so the
 			// transform applies to the whole combined solid.
-			combineData.TransformViewDirection(ViewDirection.Front, false);
+			combineData.TransformViewDirection(ViewDirection.XZ, false);
 
 			return combineData;
 		}

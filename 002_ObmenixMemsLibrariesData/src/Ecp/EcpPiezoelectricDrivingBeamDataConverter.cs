@@ -97,7 +97,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
 
             // The solid is turned to the XZ side view after building, which is why
             // GetComponentParameter reads width from depth and thickness from height.
-            retVal.TransformViewDirection(ViewDirection.SideXZ, false);
+            retVal.TransformViewDirection(ViewDirection.XZ, false);
 
             return retVal;
         }

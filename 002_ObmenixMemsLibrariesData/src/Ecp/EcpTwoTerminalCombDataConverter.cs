@@ -126,7 +126,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 // Left outlines start at their bottom-left corner and right outlines at their
                 // bottom-right corner, so on both sides the walk begins on the base and not in the
                 // middle of a tooth.
-                numberCollection2 = EcpDataConverter.SortIndices(numberCollection, vertices, (i == 0) ? CornerAlignment.BottomLeft : CornerAlignment.BottomRight);
+                numberCollection2 = SortIndices(numberCollection, vertices, (i == 0) ? CornerAlignment.LeftLower : CornerAlignment.RightLower);
                 num9 = 0.0;
                 num10 = 0;
                 arrayList = new ArrayList(num + 2);

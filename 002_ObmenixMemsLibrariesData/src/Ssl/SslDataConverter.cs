@@ -55,7 +55,7 @@ namespace Obmenix.Mems.Libraries.Data.Ssl {
 				Vector3d[] newVertices = null;
 				Vector3d absLocation = Vector3d.Zero;
 				ViewDirection viewDirection = ecpDataSet.ViewDirection;
-				GeometricRotateFlipType flipType = GeometricRotateFlipType.None;
+				GeometricRotateFlipType flipType = GeometricRotateFlipType.RotateNoneFlipNone;
 				string name = string.Empty;
 
 				foreach (EcpComponent ec in components) {
@@ -92,7 +92,7 @@ namespace Obmenix.Mems.Libraries.Data.Ssl {
 					// The order of steps matters: translate first, then rotate or flip, then map
 					// to the view direction. With no flip and the Plus3D view, only the
 					// translation is applied.
-					if (flipType != GeometricRotateFlipType.None || viewDirection != ViewDirection.Plus3D) {
+					if (flipType != GeometricRotateFlipType.RotateNoneFlipNone || viewDirection != ViewDirection.XY) {
 						for (int i = 0; i < count; ++i) {
 							newVertex = sslSolidData.Vertices[i];
 							newVertex += absLocation;

@@ -164,7 +164,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 		{
 			switch (rotateFlipType)
 			{
-				case GeometricRotateFlipType.CounterClockwise90:
+				case GeometricRotateFlipType.Rotate90FlipNone:
 					{
 						if (invert)
 						{
@@ -175,7 +175,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 							return new Vector2d(-vector.Y, vector.X);
 						}
 					}
-				case GeometricRotateFlipType.Clockwise90:
+				case GeometricRotateFlipType.Rotate270FlipNone:
 					{
 						if (invert)
 						{
@@ -200,11 +200,11 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 					}
 				// This equals a counterclockwise 90-degree turn followed by negating X. For
 				// example, (1,2) becomes (-2,-1).
-				case GeometricRotateFlipType.CounterClockwise90FlipX:
+				case GeometricRotateFlipType.Rotate90FlipX:
 					{
 						return new Vector2d(-vector.Y, -vector.X);
 					}
-				case GeometricRotateFlipType.CounterClockwise90FlipY:
+				case GeometricRotateFlipType.Rotate90FlipY:
 					{
 						return new Vector2d(vector.Y, vector.X);
 					}

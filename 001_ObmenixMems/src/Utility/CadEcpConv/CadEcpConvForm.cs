@@ -740,7 +740,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			DataGridViewRow row = null;
 			EcpComponent component = null;
 			EcpComponentType componentType = EcpComponentType.User;
-			GeometricRotateFlipType rotateFlipType = GeometricRotateFlipType.None;
+			GeometricRotateFlipType rotateFlipType = GeometricRotateFlipType.RotateNoneFlipNone;
 			object componentName = null;
 			object typeObject = null;
 			object rotateFlipObject = null;
@@ -1476,7 +1476,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			// each shape is copied and its vertices are mapped to the view direction and then
 			// rotated or flipped.
 			if(viewDirection != ViewDirection.YZ ||
-				geometricRotateFlipType != GeometricRotateFlipType.None)
+				geometricRotateFlipType != GeometricRotateFlipType.RotateNoneFlipNone)
 			{
 				int shapeCount = cadDataSet.Shapes.Count;
 
@@ -1800,7 +1800,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				string filePath = string.Empty;
 				string fileName = string.Empty;
 				EcpComponentType componentType = EcpComponentType.User;
-				GeometricRotateFlipType rotateFlipType = GeometricRotateFlipType.None;
+				GeometricRotateFlipType rotateFlipType = GeometricRotateFlipType.RotateNoneFlipNone;
 				_ecpDataSet.ValidateChangedEvents = false;
 				for(int fileIndex = 0; fileIndex < importFileCount; fileIndex++)
 				{

@@ -115,9 +115,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			{
 				switch(rotateFlipType)
 				{
-				case GeometricRotateFlipType.CCW90:
+				case GeometricRotateFlipType.Rotate90FlipNone:
 					return _rotateFlipTypeSymbol_CCW90;
-				case GeometricRotateFlipType.CW90:
+				case GeometricRotateFlipType.Rotate270FlipNone:
 					return _rotateFlipTypeSymbol_CW90;
 				case GeometricRotateFlipType.Rotate180FlipNone:
 					return _rotateFlipTypeSymbol_Rotate180FlipNone;
@@ -125,9 +125,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					return _rotateFlipTypeSymbol_RotateNoneFlipX;
 				case GeometricRotateFlipType.RotateNoneFlipY:
 					return _rotateFlipTypeSymbol_RotateNoneFlipY;
-				case GeometricRotateFlipType.CCW90FlipX:
+				case GeometricRotateFlipType.Rotate90FlipX:
 					return _rotateFlipTypeSymbol_CCW90FlipX;
-				case GeometricRotateFlipType.CCW90FlipY:
+				case GeometricRotateFlipType.Rotate90FlipY:
 					return _rotateFlipTypeSymbol_CCW90FlipY;
 				default:
 					return string.Empty;
@@ -353,16 +353,16 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				int index = source.LastIndexOf('_');
 				if(index < 1 || index == source.Length - 1)
 				{
-					return GeometricRotateFlipType.None;
+					return GeometricRotateFlipType.RotateNoneFlipNone;
 				}
 				string suffix = source.Substring(index + 1).ToUpper();
 				if(suffix == _rotateFlipTypeSymbol_CCW90.ToUpper())
 				{
-					return GeometricRotateFlipType.CCW90;
+					return GeometricRotateFlipType.Rotate90FlipNone;
 				}
 				if(suffix == _rotateFlipTypeSymbol_CW90.ToUpper())
 				{
-					return GeometricRotateFlipType.CW90;
+					return GeometricRotateFlipType.Rotate270FlipNone;
 				}
 				if(suffix == _rotateFlipTypeSymbol_Rotate180FlipNone.ToUpper())
 				{
@@ -378,13 +378,13 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				}
 				if(suffix == _rotateFlipTypeSymbol_CCW90FlipX.ToUpper())
 				{
-					return GeometricRotateFlipType.CCW90FlipX;
+					return GeometricRotateFlipType.Rotate90FlipX;
 				}
 				if(suffix == _rotateFlipTypeSymbol_CCW90FlipY.ToUpper())
 				{
-					return GeometricRotateFlipType.CCW90FlipY;
+					return GeometricRotateFlipType.Rotate90FlipY;
 				}
-				return GeometricRotateFlipType.None;
+				return GeometricRotateFlipType.RotateNoneFlipNone;
 			}
 
 			/// <summary>

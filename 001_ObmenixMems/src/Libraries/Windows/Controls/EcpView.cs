@@ -964,15 +964,15 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
             // 描画する座標軸名称を設定する。
             switch (_viewStates.ViewDirection)
             {
-                case ViewDirection.ZxView:
+                case ViewDirection.XZ:
                     xLegend = "X";
                     yLegend = "Z";
                     break;
-                case ViewDirection.YzView:
+                case ViewDirection.YZ:
                     xLegend = "Y";
                     yLegend = "Z";
                     break;
-                case ViewDirection.XyView:
+                case ViewDirection.XY:
                     break;
             }
 
@@ -1204,7 +1204,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                 case GeometricRotateFlipType.Rotate270FlipNone:
                     retVal[0] = 3; retVal[1] = 0; retVal[2] = 1; retVal[3] = 2;
                     break;
-                case GeometricRotateFlipType.Rotate270FlipX:
+                case GeometricRotateFlipType.Rotate90FlipY:
                     retVal[0] = 3; retVal[1] = 2; retVal[2] = 1; retVal[3] = 0;
                     break;
                 case GeometricRotateFlipType.Rotate90FlipX:
@@ -1215,10 +1215,10 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                 case GeometricRotateFlipType.Rotate180FlipNone:
                     retVal[0] = 2; retVal[1] = 3; retVal[2] = 0; retVal[3] = 1;
                     break;
-                case GeometricRotateFlipType.Rotate180FlipX:
+                case GeometricRotateFlipType.RotateNoneFlipY:
                     retVal[0] = 0; retVal[1] = 3; retVal[2] = 2; retVal[3] = 1;
                     break;
-                case GeometricRotateFlipType.Rotate180FlipXY:
+                case GeometricRotateFlipType.RotateNoneFlipNone:
                     retVal[0] = 2; retVal[1] = 1; retVal[2] = 0; retVal[3] = 3;
                     break;
             }
@@ -1249,7 +1249,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                     _sslDataSet = sslDataSet;
                     // The XY view needs no transform; other views turn each shape into plan
                     // coordinates so the shared projection code can drop Z.
-                    if (viewDirection != ViewDirection.XyView)
+                    if (viewDirection != ViewDirection.XY)
                     {
                         SslShapeDataCollection shapeDataCollection = _sslDataSet.Shapes;
                         int size = shapeDataCollection.Count;
