@@ -105,7 +105,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
             // 節点番号データコレクション
             protected List<SymbolDrawData> _jointNodeNumberSymbols;
             // コンポーネントのタイプ
-            protected EcpComponentType _componentType = EcpComponentType.Unknown;
+            protected EcpComponentType _componentType = EcpComponentType.None;
             // コンポーネント名
             protected string _componentName = string.Empty;
             // 描画時での表示領域
@@ -1036,30 +1036,9 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
             BoundingBox2dCollection collect = new BoundingBox2dCollection();
             switch (component.ComponentType)
             {
-                case EcpComponentType.ElectrostaticTranslationalComb:
+                case EcpComponentType.TwoTerminalComb:
                     // Most component types use one overall box; the types with two boxes below
                     // give each part its own set of four sides.
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.ElectrostaticRotationalComb:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.ElectrostaticTranslationalComb2:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.ElectrostaticRotationalComb2:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.TwoTerminalComb:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.NTypeComb:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.STypeComb:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.StepDown:
                     collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
                     break;
                 case EcpComponentType.ElectrostaticParallelMonotony:
@@ -1071,9 +1050,6 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                         collect.Add((BoundingBox2d)parameter1.LowerBounds);
                     }
                     break;
-                case EcpComponentType.Pad:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
                 case EcpComponentType.OTypeSpring:
                     EcpOTypeSpringParameter parameter2 =
                         component.ComponentParameter as EcpOTypeSpringParameter;
@@ -1083,7 +1059,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                         collect.Add((BoundingBox2d)parameter2.InnerBounds);
                     }
                     break;
-                case EcpComponentType.Beam:
+                case EcpComponentType.BeamSpring:
                     collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
                     break;
                 case EcpComponentType.RigidBodyFrame:
@@ -1093,20 +1069,6 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                     {
                         collect.Add((BoundingBox2d)parameter3.OuterBounds);
                         collect.Add((BoundingBox2d)parameter3.InnerBounds);
-                    }
-                    break;
-                case EcpComponentType.Rod:
-                    collect.Add((BoundingBox2d)component.ComponentParameter.Bounds);
-                    break;
-                case EcpComponentType.AnchorIntegrated:
-                    // AnchorIntegrated reads a two-terminal comb parameter; if the cast fails no
-                    // box is added and no labels are drawn.
-                    EcpTwoTerminalCombParameter parameter4 =
-                        component.ComponentParameter as EcpTwoTerminalCombParameter;
-                    if (parameter4 != null)
-                    {
-                        collect.Add((BoundingBox2d)parameter4.LeftBounds);
-                        collect.Add((BoundingBox2d)parameter4.RightBounds);
                     }
                     break;
                 default:
@@ -1191,7 +1153,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
         /// </summary>
         protected int[] GetPositionIndex(GeometricRotateFlipType rotateFlipType)
         {
-            // Identity order for no rotation, and for every type not listed here.
+            // Identity order for no rotation; entry i is the side where unrotated side i lands.
             int[] retVal = new int[] { 0, 1, 2, 3 };
 
             switch (rotateFlipType)
@@ -1199,26 +1161,26 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                 case GeometricRotateFlipType.Rotate90FlipNone:
                     // A 90-degree turn moves each side one place along the bottom, left, top,
                     // right order.
-                    retVal[0] = 1; retVal[1] = 2; retVal[2] = 3; retVal[3] = 0;
-                    break;
-                case GeometricRotateFlipType.Rotate270FlipNone:
                     retVal[0] = 3; retVal[1] = 0; retVal[2] = 1; retVal[3] = 2;
                     break;
+                case GeometricRotateFlipType.Rotate270FlipNone:
+                    retVal[0] = 1; retVal[1] = 2; retVal[2] = 3; retVal[3] = 0;
+                    break;
                 case GeometricRotateFlipType.Rotate90FlipY:
-                    retVal[0] = 3; retVal[1] = 2; retVal[2] = 1; retVal[3] = 0;
+                    retVal[0] = 1; retVal[1] = 0; retVal[2] = 3; retVal[3] = 2;
                     break;
                 case GeometricRotateFlipType.Rotate90FlipX:
                     // Flipping swaps the sides along one axis in addition to the turn, so the
                     // pairs change places instead of rotating.
-                    retVal[0] = 1; retVal[1] = 0; retVal[2] = 3; retVal[3] = 2;
+                    retVal[0] = 3; retVal[1] = 2; retVal[2] = 1; retVal[3] = 0;
                     break;
                 case GeometricRotateFlipType.Rotate180FlipNone:
                     retVal[0] = 2; retVal[1] = 3; retVal[2] = 0; retVal[3] = 1;
                     break;
-                case GeometricRotateFlipType.RotateNoneFlipY:
+                case GeometricRotateFlipType.RotateNoneFlipX:
                     retVal[0] = 0; retVal[1] = 3; retVal[2] = 2; retVal[3] = 1;
                     break;
-                case GeometricRotateFlipType.RotateNoneFlipNone:
+                case GeometricRotateFlipType.RotateNoneFlipY:
                     retVal[0] = 2; retVal[1] = 1; retVal[2] = 0; retVal[3] = 3;
                     break;
             }
