@@ -338,6 +338,11 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 p.HoleLength = _holeLength;
                 p.DiagramRadius = 0.5 * _boundingBoxes[0].Width;
                 p.DiagramThickness = _boundingBoxes[0].Height;
+                // The diaphragm material is read back from the block CreateSolidData gives it.
+                SslBlockData block = solidData.Blocks[_diagramBlockIndex];
+                p.DiagramDensity = block.Density;
+                p.DiagramPoissonsRatio = block.PoissonsRatio;
+                p.DiagramYoungsModulus = block.YoungsModulus;
             }
             catch (ArgumentOutOfRangeException)
             {

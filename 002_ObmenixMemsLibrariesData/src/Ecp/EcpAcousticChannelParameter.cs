@@ -197,15 +197,18 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
             double val3 = this._channelRegionDepth;             // 音響案内部を含む領域の厚さ
             double val4 = this._frameWidth;                     // 枠組構造の幅
             double val5 = this._frameDepth;                     // 枠組構造の厚さ
+            double val6 = this._channelRadius;                  // 音響案内部の半径
 
             val1 = DataStateManager.ConvertFromStateUnit(val1, UnitType.Length, lengthOrder);
             val2 = DataStateManager.ConvertFromStateUnit(val2, UnitType.Length, lengthOrder);
             val3 = DataStateManager.ConvertFromStateUnit(val3, UnitType.Length, lengthOrder);
             val4 = DataStateManager.ConvertFromStateUnit(val4, UnitType.Length, lengthOrder);
             val5 = DataStateManager.ConvertFromStateUnit(val5, UnitType.Length, lengthOrder);
+            val6 = DataStateManager.ConvertFromStateUnit(val6, UnitType.Length, lengthOrder);
 
             string retVal = string.Empty;
             retVal += ParameterTokens.ChannelLength + "=" + val1.ToString("e") + this._dataSeparator;
+            retVal += ParameterTokens.ChannelRadius + "=" + val6.ToString("e") + this._dataSeparator;
             retVal += ParameterTokens.ChannelRegionWidth + "=" + val2.ToString("e") + this._dataSeparator;
             retVal += ParameterTokens.ChannelRegionDepth + "=" + val3.ToString("e") + this._dataSeparator;
             retVal += ParameterTokens.FrameWidth + "=" + val4.ToString("e") + this._dataSeparator;
@@ -217,6 +220,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
         public override string ToString() {
             string retVal = string.Empty;
             retVal += ParameterTokens.ChannelLength + "=" + this._channelLength.ToString("e") + this._dataSeparator;
+            retVal += ParameterTokens.ChannelRadius + "=" + this._channelRadius.ToString("e") + this._dataSeparator;
             retVal += ParameterTokens.ChannelRegionWidth + "=" + this._channelRegionWidth.ToString("e") + this._dataSeparator;
             retVal += ParameterTokens.ChannelRegionDepth + "=" + this._channelRegionDepth.ToString("e") + this._dataSeparator;
             retVal += ParameterTokens.FrameWidth + "=" + this._frameWidth.ToString("e") + this._dataSeparator;

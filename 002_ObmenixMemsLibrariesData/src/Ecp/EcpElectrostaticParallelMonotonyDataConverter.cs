@@ -190,10 +190,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			{
 				param.BoundingBoxes.Add(this._boundingBoxes[0]);
 				param.BoundingBoxes.Add(this._boundingBoxes[1]);
-				// Box 0 is the upper block, so these assignments put the upper box's height into
-				// LowerThickness and the lower box's into UpperThickness.
-				param.LowerThickness = this._boundingBoxes[0].Height;
-				param.UpperThickness = this._boundingBoxes[1].Height;
+				// Box 0 is the upper block and box 1 the lower block.
+				param.UpperThickness = this._boundingBoxes[0].Height;
+				param.LowerThickness = this._boundingBoxes[1].Height;
 				param.Length = (this._boundingBoxes[0].Depth + this._boundingBoxes[1].Depth) * 0.5;
 				param.Width = (this._boundingBoxes[0].Width + this._boundingBoxes[1].Width) * 0.5;
 				// The gap is the upper block's bottom minus the lower block's top; for example a

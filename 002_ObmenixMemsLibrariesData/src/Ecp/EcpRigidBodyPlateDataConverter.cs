@@ -41,7 +41,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             double height = ecp.Thickness;
             StrokeDataCollection strokeCollection = this.GetOuterStrokeTable(parameter);
             // The profile is extruded along +Z by the thickness.
-            return this.AnalyzeStrokeData(strokeCollection, new Vector3d(0, 0, height), height);
+            SslSolidData solidData = this.AnalyzeStrokeData(strokeCollection, new Vector3d(0, 0, height), height);
+            if (solidData != null) { solidData.Blocks[0].Density = ecp.Density; }
+            return solidData;
         }
 
         /// <summary>

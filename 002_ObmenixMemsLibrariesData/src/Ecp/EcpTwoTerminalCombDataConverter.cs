@@ -447,7 +447,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             return true;
         }
         /// <summary>
-        /// Averages three values over all meshing pairs: [0] lower gap, [1] upper gap, [2] overlap
+        /// Averages three values over all meshing pairs: [0] upper gap, [1] lower gap, [2] overlap
         /// in X. Returns three zeros when there are no pairs, or when no pair has neighbours far
         /// enough from both table ends.
         /// </summary>
@@ -508,9 +508,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                         array2[2] = vertices[vertexTableRow.IndexOfVertex];
                         vertexTableRow = this._rightTable[num6 + 1];
                         array2[3] = vertices[vertexTableRow.IndexOfVertex];
-                        // Lower gap is the Y distance from the right tooth-tip end to the vertex
-                        // before the left dent. Upper gap is the Y distance from the left dent end
-                        // to the vertex before the right tooth tip.
+                        // Upper gap (below the right tooth, as the generator lays it) is the Y
+                        // distance from the right tooth-tip end to the vertex before the left dent.
+                        // Lower gap is from the left dent end to the vertex before the tooth tip.
                         num += System.Math.Abs(array2[2].Y - array[2].Y);
                         num2 += System.Math.Abs(array[0].Y - array2[0].Y);
                         // Overlap is the X distance from the right tooth's tip to the vertex after
@@ -869,8 +869,8 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 ecpTwoTerminalCombParameter.LowerCombThickness = combThickness[0];
                 ecpTwoTerminalCombParameter.UpperCombThickness = combThickness[1];
                 double[] gapWidth = this.GetGapWidth(solidData);
-                ecpTwoTerminalCombParameter.LowerGapWidth = gapWidth[0];
-                ecpTwoTerminalCombParameter.UpperGapWidth = gapWidth[1];
+                ecpTwoTerminalCombParameter.LowerGapWidth = gapWidth[1];
+                ecpTwoTerminalCombParameter.UpperGapWidth = gapWidth[0];
                 ecpTwoTerminalCombParameter.OverlappedInitialWidth = gapWidth[2];
                 double[] baseWidth = this.GetBaseWidth();
                 ecpTwoTerminalCombParameter.LowerWidth = baseWidth[0];

@@ -60,7 +60,11 @@ namespace Obmenix.Mems.Libraries.Data.Ssl{
 			}
 			SslBlockData blockData = null;
 			foreach(SslBlockData sslBlockData in solidData.Blocks){
-				blockData = new SslBlockData();
+				// Each appended block keeps its material values under a material number of its own.
+				blockData = new SslBlockData(_blocks.Count + 1);
+				blockData.Density = sslBlockData.Density;
+				blockData.PoissonsRatio = sslBlockData.PoissonsRatio;
+				blockData.YoungsModulus = sslBlockData.YoungsModulus;
 				foreach(int v in sslBlockData.FaceNumber){
 					blockData.FaceNumber.Add(faceCount+v);
 				}
