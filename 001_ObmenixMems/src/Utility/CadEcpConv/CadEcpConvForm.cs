@@ -10,7 +10,7 @@ using Obmenix.Mems.Libraries.Data;
 using Obmenix.Mems.Libraries.Data.Ecp;
 using Obmenix.Mems.Libraries.Data.Ssl;
 using Obmenix.Mems.Libraries.Geometry;
-using Obmenix.Mems.Libraries.Geometry.BoxLocationDataComparer;
+using static Obmenix.Mems.Libraries.Geometry.BoxLocationDataComparer;
 using Obmenix.Mems.Libraries.Geometry.Geometry2D;
 using Obmenix.Mems.Libraries.Geometry.Geometry3D;
 using Obmenix.Mems.Utility.CadEcpConv.Properties;
@@ -89,10 +89,10 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			string codeBaseUri = AppDomain.CurrentDomain.BaseDirectory;
 			// Strips the trailing separator from the base directory and then the last folder name,
 			// so the path ends at the parent of the folder holding the executable, with its
-			// trailing backslash kept. Example: "C:\App\bin\" becomes "C:\App\bin" and then
-			// "C:\App\".
+			// trailing separator (\ or /) kept. Example: "C:\App\bin\" becomes "C:\App\bin"
+			// and then "C:\App\".
 			codeBaseUri = codeBaseUri.Remove(codeBaseUri.Length - 1);
-			codeBaseUri = codeBaseUri.Remove(codeBaseUri.LastIndexOf('\\') + 1);
+			codeBaseUri = codeBaseUri.Remove(codeBaseUri.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 			_executeDirectryPath = codeBaseUri;
 		}
 
@@ -739,7 +739,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			int rowsCount = _dataGridViewComponentTable.Rows.Count;
 			DataGridViewRow row = null;
 			EcpComponent component = null;
-			EcpComponentType componentType = EcpComponentType.User;
+			EcpComponentType componentType = EcpComponentType.None;
 			GeometricRotateFlipType rotateFlipType = GeometricRotateFlipType.RotateNoneFlipNone;
 			object componentName = null;
 			object typeObject = null;
@@ -1055,7 +1055,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				typeof(EcpComponentType)))
 			{
 				//ユーザ指定コンポーネントをコンポーネントタイプ選択肢から除く
-				if(compoType != EcpComponentType.User)
+				if(compoType != EcpComponentType.None)
 				{
 					_componentTypeColumn.Items.Add(
 						EcpComponent.ComponentTypeToString(compoType));
@@ -1799,7 +1799,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				int addRow = 0;
 				string filePath = string.Empty;
 				string fileName = string.Empty;
-				EcpComponentType componentType = EcpComponentType.User;
+				EcpComponentType componentType = EcpComponentType.None;
 				GeometricRotateFlipType rotateFlipType = GeometricRotateFlipType.RotateNoneFlipNone;
 				_ecpDataSet.ValidateChangedEvents = false;
 				for(int fileIndex = 0; fileIndex < importFileCount; fileIndex++)
@@ -1994,7 +1994,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				return false;
 			}
 
-			string documentPath = _executeDirectryPath + @"\" + pdfHelpFile;
+			// The reader gets this path as an argument, so it is built with the platform's separator.
+			string documentPath = Path.Combine(_executeDirectryPath,
+				pdfHelpFile.Replace('\\', Path.DirectorySeparatorChar));
 			if(!File.Exists(documentPath))
 			{
 				MessageBox.Show("ヘルプドキュメントがないため、開けません。", "エラー",
@@ -2061,7 +2063,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.Beam:
+			case EcpComponentType.BeamSpring:
 				EcpBeamSpringParameter beamSpring
 					= parameter as EcpBeamSpringParameter;
 				if(beamSpring != null)
@@ -2106,7 +2108,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.Electrostatic:
+			case EcpComponentType.ElectrostaticParallelMonotony:
 				EcpElectrostaticParallelMonotonyParameter elec
 					= parameter as EcpElectrostaticParallelMonotonyParameter;
 				if(elec != null)
@@ -2117,7 +2119,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.MagneticActuator:
+			case EcpComponentType.MagneticDrivingBeam:
 				EcpMagneticDrivingBeamParameter magneticActuator
 					= parameter as EcpMagneticDrivingBeamParameter;
 				if(magneticActuator != null)
@@ -2155,7 +2157,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.PiezoelectricActuator:
+			case EcpComponentType.PiezoelectricDrivingBeam:
 				EcpPiezoelectricDrivingBeamParameter pzba
 					= parameter as EcpPiezoelectricDrivingBeamParameter;
 				if(pzba != null)
@@ -2178,7 +2180,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.Mframe:
+			case EcpComponentType.RigidBodyFrame:
 				EcpRigidBodyFrameParameter frame
 					= parameter as EcpRigidBodyFrameParameter;
 				if(frame != null)
@@ -2189,7 +2191,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.Mass:
+			case EcpComponentType.RigidBodyPlate:
 				EcpRigidBodyPlateParameter plate
 					= parameter as EcpRigidBodyPlateParameter;
 				if(plate != null)
@@ -2200,7 +2202,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					}
 				}
 				break;
-			case EcpComponentType.Comb:
+			case EcpComponentType.TwoTerminalComb:
 				EcpTwoTerminalCombParameter comb
 					= parameter as EcpTwoTerminalCombParameter;
 				if(comb != null)
@@ -2256,11 +2258,11 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			// directions, and takes it as the head.
 			for(int checkedIndex = 0; checkedIndex < countBoxes - 1; checkedIndex++)
 			{
-				checkBoxes[0] = boxes[checkedIndex];
+				checkBoxes[0] = (BoundingBox2d)boxes[checkedIndex];
 				for(int checkingIndex = checkedIndex + 1; checkingIndex < countBoxes;
 					checkingIndex ++)
 				{
-					checkBoxes[1] = boxes[checkingIndex];
+					checkBoxes[1] = (BoundingBox2d)boxes[checkingIndex];
 					if(checkBoxes[0].Contains(checkBoxes[1]))
 					{
 						headIndex = checkedIndex;
@@ -2295,12 +2297,12 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				//最上位インデックスをheadIndexに格納
 				int correctedHeadIndex = headIndex;
 				headBox = boxes[correctedHeadIndex];
-				checkBoxes[0] = headBox;
+				checkBoxes[0] = (BoundingBox2d)headBox;
 				// Boxes before the head that it does not contain are moved to the end, and the
 				// head index moves back one for each.
 				for(int compareIndex = 0; compareIndex < correctedHeadIndex; compareIndex++)
 				{
-					checkBoxes[1] = boxes[compareIndex];
+					checkBoxes[1] = (BoundingBox2d)boxes[compareIndex];
 					if(!checkBoxes[0].Contains(checkBoxes[1]))
 					{
 						boxes.Add(boxes[compareIndex]);
@@ -2316,7 +2318,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				for(int compareIndex = correctedHeadIndex + 1;
 					compareIndex < countBoxes; compareIndex++)
 				{
-					checkBoxes[1] = boxes[compareIndex];
+					checkBoxes[1] = (BoundingBox2d)boxes[compareIndex];
 					if(checkBoxes[0].Contains(checkBoxes[1]))
 					{
 						boxes.Insert(correctedHeadIndex, boxes[compareIndex]);

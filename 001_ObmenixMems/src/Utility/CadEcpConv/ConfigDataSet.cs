@@ -70,11 +70,11 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			{
 				switch(componentType)
 				{
-				case EcpComponentType.Comb:
+				case EcpComponentType.TwoTerminalComb:
 					return _componentTypeSymbol_Comb;
 				case EcpComponentType.Anchor:
 					return _componentTypeSymbol_Anchor;
-				case EcpComponentType.Beam:
+				case EcpComponentType.BeamSpring:
 					return _componentTypeSymbol_Beam;
 				case EcpComponentType.OTypeSpring:
 					return _componentTypeSymbol_Oshape;
@@ -82,15 +82,15 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					return _componentTypeSymbol_Df1;
 				case EcpComponentType.DoubleFoldedSpring2:
 					return _componentTypeSymbol_Df2;
-				case EcpComponentType.Mass:
+				case EcpComponentType.RigidBodyPlate:
 					return _componentTypeSymbol_Mass;
-				case EcpComponentType.Mframe:
+				case EcpComponentType.RigidBodyFrame:
 					return _componentTypeSymbol_Mframe;
-				case EcpComponentType.Electrostatic:
+				case EcpComponentType.ElectrostaticParallelMonotony:
 					return _componentTypeSymbol_Eplate;
-				case EcpComponentType.PiezoelectricActuator:
+				case EcpComponentType.PiezoelectricDrivingBeam:
 					return _componentTypeSymbol_Pbeam;
-				case EcpComponentType.MagneticActuator:
+				case EcpComponentType.MagneticDrivingBeam:
 					return _componentTypeSymbol_Mag;
 				case EcpComponentType.AcousticActuator:
 					return _componentTypeSymbol_Acplate;
@@ -145,11 +145,11 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				int count = 0;
 				switch(componentType)
 				{
-				case EcpComponentType.Comb:
+				case EcpComponentType.TwoTerminalComb:
 					// Each type keeps its own counter, so names run 1, 2, 3 per type until
 					// ResetComponentCount.
-					_countComponents[(int)EcpComponentType.Comb]++;
-					count = _countComponents[(int)EcpComponentType.Comb];
+					_countComponents[(int)EcpComponentType.TwoTerminalComb]++;
+					count = _countComponents[(int)EcpComponentType.TwoTerminalComb];
 					name = _componentTypeSymbol_Comb;
 					break;
 				case EcpComponentType.Anchor:
@@ -157,9 +157,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					count = _countComponents[(int)EcpComponentType.Anchor];
 					name = _componentTypeSymbol_Anchor;
 					break;
-				case EcpComponentType.Beam:
-					_countComponents[(int)EcpComponentType.Beam]++;
-					count = _countComponents[(int)EcpComponentType.Beam];
+				case EcpComponentType.BeamSpring:
+					_countComponents[(int)EcpComponentType.BeamSpring]++;
+					count = _countComponents[(int)EcpComponentType.BeamSpring];
 					name = _componentTypeSymbol_Beam;
 					break;
 				case EcpComponentType.OTypeSpring:
@@ -177,29 +177,29 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					count = _countComponents[(int)EcpComponentType.DoubleFoldedSpring2];
 					name = _componentTypeSymbol_Df2;
 					break;
-				case EcpComponentType.Mass:
-					_countComponents[(int)EcpComponentType.Mass]++;
-					count = _countComponents[(int)EcpComponentType.Mass];
+				case EcpComponentType.RigidBodyPlate:
+					_countComponents[(int)EcpComponentType.RigidBodyPlate]++;
+					count = _countComponents[(int)EcpComponentType.RigidBodyPlate];
 					name = _componentTypeSymbol_Mass;
 					break;
-				case EcpComponentType.Mframe:
-					_countComponents[(int)EcpComponentType.Mframe]++;
-					count = _countComponents[(int)EcpComponentType.Mframe];
+				case EcpComponentType.RigidBodyFrame:
+					_countComponents[(int)EcpComponentType.RigidBodyFrame]++;
+					count = _countComponents[(int)EcpComponentType.RigidBodyFrame];
 					name = _componentTypeSymbol_Mframe;
 					break;
-				case EcpComponentType.Electrostatic:
-					_countComponents[(int)EcpComponentType.Electrostatic]++;
-					count = _countComponents[(int)EcpComponentType.Electrostatic];
+				case EcpComponentType.ElectrostaticParallelMonotony:
+					_countComponents[(int)EcpComponentType.ElectrostaticParallelMonotony]++;
+					count = _countComponents[(int)EcpComponentType.ElectrostaticParallelMonotony];
 					name = _componentTypeSymbol_Eplate;
 					break;
-				case EcpComponentType.PiezoelectricActuator:
-					_countComponents[(int)EcpComponentType.PiezoelectricActuator]++;
-					count = _countComponents[(int)EcpComponentType.PiezoelectricActuator];
+				case EcpComponentType.PiezoelectricDrivingBeam:
+					_countComponents[(int)EcpComponentType.PiezoelectricDrivingBeam]++;
+					count = _countComponents[(int)EcpComponentType.PiezoelectricDrivingBeam];
 					name = _componentTypeSymbol_Pbeam;
 					break;
-				case EcpComponentType.MagneticActuator:
-					_countComponents[(int)EcpComponentType.MagneticActuator]++;
-					count = _countComponents[(int)EcpComponentType.MagneticActuator];
+				case EcpComponentType.MagneticDrivingBeam:
+					_countComponents[(int)EcpComponentType.MagneticDrivingBeam]++;
+					count = _countComponents[(int)EcpComponentType.MagneticDrivingBeam];
 					name = _componentTypeSymbol_Mag;
 					break;
 				case EcpComponentType.AcousticActuator:
@@ -223,7 +223,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 					name = _componentTypeSymbol_Acpipe;
 					break;
 				default:
-					// User and other unlisted types get an empty name and no counter change.
+					// None and other unlisted types get an empty name and no counter change.
 					return string.Empty;
 				}
 				// Counts are zero-padded to three digits. Example: symbol "X" with count 7 gives
@@ -266,7 +266,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 
 			/// <summary>
 			/// 渡された string から ComponentType列挙型に該当する要素があれば、
-			/// その列挙型を返却。なければ、ComponentType.User を返却する。
+			/// その列挙型を返却。なければ、ComponentType.None を返却する。
 			/// </summary>
 			/// <param name="source"></param>
 			/// <returns></returns>
@@ -279,7 +279,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				// would then be chosen.
 				if(symbol.IndexOf(this._componentTypeSymbol_Comb.ToUpper()) == 0)
 				{
-					return EcpComponentType.Comb;
+					return EcpComponentType.TwoTerminalComb;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Anchor.ToUpper()) == 0)
 				{
@@ -287,7 +287,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Beam.ToUpper()) == 0)
 				{
-					return EcpComponentType.Beam;
+					return EcpComponentType.BeamSpring;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Oshape.ToUpper()) == 0)
 				{
@@ -303,23 +303,23 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Mass.ToUpper()) == 0)
 				{
-					return EcpComponentType.Mass;
+					return EcpComponentType.RigidBodyPlate;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Mframe.ToUpper()) == 0)
 				{
-					return EcpComponentType.Mframe;
+					return EcpComponentType.RigidBodyFrame;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Eplate.ToUpper()) == 0)
 				{
-					return EcpComponentType.Electrostatic;
+					return EcpComponentType.ElectrostaticParallelMonotony;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Pbeam.ToUpper()) == 0)
 				{
-					return EcpComponentType.PiezoelectricActuator;
+					return EcpComponentType.PiezoelectricDrivingBeam;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Mag.ToUpper()) == 0)
 				{
-					return EcpComponentType.MagneticActuator;
+					return EcpComponentType.MagneticDrivingBeam;
 				}
 				if(symbol.IndexOf(this._componentTypeSymbol_Acplate.ToUpper()) == 0)
 				{
@@ -337,7 +337,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				{
 					return EcpComponentType.AcousticPipe;
 				}
-				return EcpComponentType.User;
+				return EcpComponentType.None;
 			}
 			
 			/// <summary>

@@ -527,7 +527,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				if ( parameter != null ) {
 					// The parameter dialog edits the component's parameter object directly; this
 					// handler itself does not flag the owner as updated.
-					ParameterSetForm parameterForm = new ParameterSetForm( parameter, OrderType.Input, OrderType.Input, OrderType.NotImplemented, true );
+					ParameterSetForm parameterForm = new ParameterSetForm( parameter, OrderType.None, OrderType.None, OrderType.Kilo, true );
 					parameterForm.ShowDialog();
 				}
 			}

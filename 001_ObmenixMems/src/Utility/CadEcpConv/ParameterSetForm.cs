@@ -410,9 +410,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
                     return SetupBeamSpringParameterTable();
                 case EcpComponentType.OTypeSpring:
                     return SetupOTypeSpringParameterTable();
-                case EcpComponentType.DoubleFolledSpring1:
+                case EcpComponentType.DoubleFoldedSpring1:
                     return SetupDoubleFoldedSpring1ParameterTable();
-                case EcpComponentType.DoubleFolledSpring2:
+                case EcpComponentType.DoubleFoldedSpring2:
                     return SetupDoubleFoldedSpring2ParameterTable();
                 case EcpComponentType.RigidBodyPlate:
                     return SetupRigidBodyPlateParameterTable();
@@ -1566,10 +1566,10 @@ namespace Obmenix.Mems.Utility.CadEcpConv
                     case EcpComponentType.OTypeSpring:
                         UpdateOTypeSpringParameters();
                         break;
-                    case EcpComponentType.DoubleFolledSpring1:
+                    case EcpComponentType.DoubleFoldedSpring1:
                         UpdateDoubleFoldedSpring1Parameters();
                         break;
-                    case EcpComponentType.DoubleFolledSpring2:
+                    case EcpComponentType.DoubleFoldedSpring2:
                         UpdateDoubleFoldedSpring2Parameters();
                         break;
                     case EcpComponentType.RigidBodyPlate:
