@@ -111,11 +111,11 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				// again does not retitle the form.
 				if(_isUpdated != value)
 				{
-					// The title shows only the file name after the last backslash. When the path
-					// holds no backslash, such as "無題", LastIndexOf gives -1 and the whole string
+					// The title shows only the file name after the last backslash or slash. When the path
+					// holds neither, such as "無題", LastIndexOf gives -1 and the whole string
 					// is kept.
 					string titleText = _openFilePath.Substring(
-						_openFilePath.LastIndexOf("\\") + 1);
+						_openFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 					titleText = "等価回路パラメータ表 "+titleText;
 					if(value)
 					{
@@ -1472,10 +1472,10 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 
 			//補正が必要な場合
 			SslDataSet correctDataSet = cadDataSet;
-			// The CAD geometry is used as is only for the YZ view with no rotate/flip. Otherwise
+			// The CAD geometry is used as is only for the XY view with no rotate/flip. Otherwise
 			// each shape is copied and its vertices are mapped to the view direction and then
 			// rotated or flipped.
-			if(viewDirection != ViewDirection.YZ ||
+			if(viewDirection != ViewDirection.XY ||
 				geometricRotateFlipType != GeometricRotateFlipType.RotateNoneFlipNone)
 			{
 				int shapeCount = cadDataSet.Shapes.Count;
@@ -2491,7 +2491,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			if(isSaveConfirms)
 			{
 				// The confirmation shows only the file name, or "無題" for a new table.
-				string fileName = saveFilePath.Substring(saveFilePath.LastIndexOf('\\') + 1);
+				string fileName = saveFilePath.Substring(saveFilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 				string messageText = fileName ;
 				messageText += "を保存しますか?";
 				if(MessageBox.Show(messageText, "保存確認",
