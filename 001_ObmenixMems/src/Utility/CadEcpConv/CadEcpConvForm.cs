@@ -519,9 +519,10 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			case _COMPONENT_TYPE_COLUMN_INDEX:
 				if(component.ComponentTypeString != newValueString)
 				{
-					// A new type makes the old parameter meaningless, so it is dropped and must be
-					// extracted again.
+					// A new type makes the old parameter meaningless, so it is dropped, in the table
+					// too, and must be extracted again.
 					component.ComponentParameter = null;
+					edittedRow.Cells[_PARAMETER_COLUMN_INDEX].Value = string.Empty;
 					component.ComponentTypeString = newValueString;
 					// The auto-rename button turns on only once every row has a type.
 					if(!_buttonAutoRename.Enabled && CheckInputComponentType())
@@ -1100,6 +1101,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 
 			_dataGridViewComponentTable.Rows.Clear();
 			_ecpDataSet.EcpComponents.Clear();
+			// The device name and joints of the previous table go too, or a new table saves them.
+			_ecpDataSet.DeviceName = string.Empty;
+			_ecpDataSet.JointNodes.Clear();
 			// The backing field is set directly so the title is not rewritten. Callers set the
 			// title themselves.
 			_isUpdated = false;
@@ -2524,8 +2528,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			if(document.Save(saveFilePath))
 			{
 				_openFilePath = saveFilePath;
-				// The path is stored before Updated is set, so the title reflects the new file
-				// name.
+				// The flag is set first so that clearing it always retitles the window with the
+				// new file name, also on Save As of an unchanged table.
+				_isUpdated = true;
 				Updated = false;
 				result = true;
 			}
