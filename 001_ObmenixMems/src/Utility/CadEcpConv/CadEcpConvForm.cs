@@ -1681,6 +1681,11 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				int dataIndex = 0;
 				foreach(EcpComponent component in _ecpDataSet.EcpComponents)
 				{
+					// Components without a converter (no type yet) got no shape from the converter.
+					if(EcpDataConverter.GetDataConverterFromType(component.ComponentType) == null)
+					{
+						continue;
+					}
 					// Existing files named after the component are overwritten. Non-solid shapes
 					// are skipped but still advance the index.
 					exportFilePath = exportFolderPath + "\\" + component.Name + ".ssl";
@@ -1752,8 +1757,8 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				SslSolidData solidData = null;
 				try
 				{
-					// All files feed one shared data set. Fill is assumed to append rather than
-					// replace, so shape order matches file order.
+					// All files feed one shared data set. Fill replaces its shapes, so each file
+					// adds only its own solids and shape order matches file order.
 					foreach(string sslFilePath in filePaths)
 					{
 						cadDoc.Open(sslFilePath);
@@ -2341,6 +2346,15 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				sortedBaseLocation = headBox.CenterPosition;
 				ArrayList sortedTailedBoxes = SortBoundingBoxes(boxes,
 					correctedHeadIndex + 1, countBoxes - 1, ref sortedBaseLocation);
+				// A tail of fewer than two boxes is not sorted; it still follows the head.
+				if(sortedTailedBoxes == null)
+				{
+					sortedTailedBoxes = new ArrayList();
+					for(int cnt = correctedHeadIndex + 1; cnt < countBoxes; cnt++)
+					{
+						sortedTailedBoxes.Add(new BoxLocationData(cnt - correctedHeadIndex - 1, boxes[cnt]));
+					}
+				}
 				if(sortedTailedBoxes != null)
 				{
 					int[] countListIfs = {sortedBoxes.Count, sortedTailedBoxes.Count};
