@@ -2239,6 +2239,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
             if (this.ExistDataResources)
             {
                 this.UpdateComponentDrawData(false);
+                this.Invalidate();
             }
         }
         protected virtual void OnEcpComponentsChanged(object sender, EventArgs e)
