@@ -39,6 +39,10 @@ namespace ObmenixMems.Tests
 			Run(() =>
 			{
 				Form = new CadEcpConvForm();
+				// Mono's file dialogs otherwise start in the last folder its per-user config names,
+				// and hang when that folder is gone.
+				Control<FileDialog>("_openFileDialog").InitialDirectory = Dir;
+				Control<FileDialog>("_saveFileDialog").InitialDirectory = Dir;
 				Form.Show();
 			});
 			Messages.Clear();
