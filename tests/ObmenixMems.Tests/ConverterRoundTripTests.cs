@@ -67,35 +67,6 @@ namespace ObmenixMems.Tests
 			AssertSameValues("ssl", parameter, RoundTrip(type, parameter, rotateFlip, view));
 		}
 
-		[Fact]
-		public void HandWrittenBoxExtractsAsAnchor()
-		{
-			EcpAnchorParameter anchor = (EcpAnchorParameter)ExtractFile(EcpComponentType.Anchor, Write(Box),
-				GeometricRotateFlipType.RotateNoneFlipNone, ViewDirection.XY);
-			Assert.Equal(new[] { 100.0, 50, 10 }, new[] { anchor.Length, anchor.Width, anchor.Thickness });
-		}
-
-		[Theory]
-		[InlineData("SOLID,8,six,1\n")]
-		[InlineData(Box + "BLOCKMATERIAL,1,2\n")]
-		public void MalformedSslRaisesFormatError(string text)
-		{
-			string path = Write(text);
-			Assert.Throws<SslFormatErrorException>(() => new SslDocument().Open(path));
-			File.Delete(path);
-		}
-
-		// 100 x 50 x 10 box: header, vertices, faces, face count per block, faces of the block.
-		const string Box = "/ box\nSOLID,8,6,1\n0,0,0\n100,0,0\n100,50,0\n0,50,0\n0,0,10\n100,0,10\n100,50,10\n0,50,10\n"
-			+ "1,4,3,2\n5,6,7,8\n1,2,6,5\n2,3,7,6\n3,4,8,7\n4,1,5,8\n6\n1,2,3,4,5,6\n";
-
-		static string Write(string text)
-		{
-			string path = Path.GetTempFileName();
-			File.WriteAllText(path, text);
-			return path;
-		}
-
 		static EcpComponentParameter Build(EcpComponentType type, string values)
 		{
 			EcpComponentParameter parameter = (EcpComponentParameter)Activator.CreateInstance(

@@ -152,6 +152,11 @@ namespace ObmenixMems.Tests
 			string ssl = Path.Combine(_dir, "bad.ssl");
 			File.WriteAllText(ssl, "SOLID,8,6,1\n0,0,0\nx,y,z\n");
 			Assert.Throws<SslFormatErrorException>(() => new SslDocument().Open(ssl));
+
+			// One material number for a one-block solid is the only BLOCKMATERIAL row that fits.
+			ssl = WriteBox(_dir, "badmaterial.ssl", 0, 0, 100, 50, 10);
+			File.AppendAllText(ssl, "BLOCKMATERIAL,1,2\n");
+			Assert.Throws<SslFormatErrorException>(() => new SslDocument().Open(ssl));
 		}
 	}
 }
