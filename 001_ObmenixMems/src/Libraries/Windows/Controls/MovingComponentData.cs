@@ -106,6 +106,10 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
             }
             set
             {
+                //need to clone value passed in as it is a refernece type
+                //with the potential for modification 
+                GraphicsPath clone = value.Clone() as GraphicsPath;
+                
                 // The previous clone belongs only to this object, so it is freed before being
                 // replaced.
                 if (_shapePath != null)
@@ -114,9 +118,7 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
                     _shapePath = null;
                 }
                 
-                //need to clone value passed in as it is a refernece type
-                //with the potential for modification 
-                _shapePath = value.Clone() as GraphicsPath;
+                _shapePath = clone;
             }
         }        
     }
