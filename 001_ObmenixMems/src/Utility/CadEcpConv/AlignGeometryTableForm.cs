@@ -154,7 +154,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv {
 			this._alignNumberColumn.HeaderText = "配置番号";
 			this._alignNumberColumn.MinimumWidth = 80;
 			this._alignNumberColumn.Name = "_alignNumberColumn";
-			this._alignNumberColumn.ReadOnly = true;
+			this._alignNumberColumn.ReadOnly = false;
 			this._alignNumberColumn.Width = 80;
 			// 
 			// _selfAlignNumberColumn
@@ -165,7 +165,7 @@ namespace Obmenix.Mems.Utility.CadEcpConv {
 			this._selfAlignNumberColumn.HeaderText = "自己配置番号";
 			this._selfAlignNumberColumn.MinimumWidth = 100;
 			this._selfAlignNumberColumn.Name = "_selfAlignNumberColumn";
-			this._selfAlignNumberColumn.ReadOnly = true;
+			this._selfAlignNumberColumn.ReadOnly = false;
 			this._selfAlignNumberColumn.Width = 102;
 			// 
 			// AlignGeometryTableForm
