@@ -88,9 +88,10 @@ namespace Obmenix.Mems.Libraries.Data
 			}
 			set
 			{
-				// The value must contain a backslash, or Remove is given -1 and throws; the part
-				// before the last backslash is taken as the directory.
-				string directory = value.Remove(value.LastIndexOf('\\'));
+				// The part before the last backslash is taken as the directory; a value without a
+				// backslash refers to the current directory.
+				int lastSeparator = value.LastIndexOf('\\');
+				string directory = lastSeparator < 0 ? Directory.GetCurrentDirectory() : value.Remove(lastSeparator);
 
 				if (!Directory.Exists(directory))
 				{
