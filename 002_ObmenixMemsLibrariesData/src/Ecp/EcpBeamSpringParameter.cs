@@ -69,7 +69,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			string control = string.Empty;
 			// Same name/value pairing as the other Parse methods: split on spaces and '=', with
 			// empty entries skipped.
-			string[] targetArray = source.Split(' ', '=');
+			string[] targetArray = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			int tcount = targetArray.Length - 1;
 
 			double v = 0.0;
