@@ -153,7 +153,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             }
             if (nearestDataCount > 0)
             {
-                buffer = buffer.Remove(buffer.Length - (secondSeparator.Length + 1));
+                buffer = buffer.Remove(buffer.Length - 1);
             }
             return buffer;
         }
