@@ -133,10 +133,10 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 		{
 			if (ecpComponent == null)
 				throw new ArgumentNullException();
-			// InnerList.Remove does not call the CollectionBase hooks, so OnRemoveComplete does
-			// not run; the handlers stay attached and Changed is not raised here.
+			// List.Remove calls the CollectionBase hooks, so OnRemoveComplete detaches the
+			// handlers and raises Changed.
 			if (this.InnerList.Contains(ecpComponent))
-				this.InnerList.Remove(ecpComponent);
+				this.List.Remove(ecpComponent);
 		}
 
 		/// <summary>
