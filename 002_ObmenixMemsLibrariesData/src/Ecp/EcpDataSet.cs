@@ -209,11 +209,11 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			for (int i = 0; i < tableDataCount; i++)
 			{
 				gTableRows[i] = new GeometryArrangementTableRow(tableDataArray[i]);
-				// Edge i runs from corner (i+3)%4 to corner i%4 of box i/4. For i=0 that is corner
-				// 3 to corner 0 (the bottom edge), and for i=5 it is corner 0 to corner 1 of the
-				// second box. The alignment data must list edges in this same order.
-				gTableRows[i].StartPosition = vectorArrayBounds[i / 4, (i + 3) % 4];
-				gTableRows[i].EndPosition = vectorArrayBounds[i / 4, i % 4];
+				// Edge i runs from corner (i+3)%4 to corner i%4 of box (i/4) modulo the box count.
+				// For i=0 that is corner 3 to corner 0 (the bottom edge), and for i=5 it is corner 0
+				// to corner 1 of the second box. The alignment data must list edges in this same order.
+				gTableRows[i].StartPosition = vectorArrayBounds[(i / 4) % boundsCount, (i + 3) % 4];
+				gTableRows[i].EndPosition = vectorArrayBounds[(i / 4) % boundsCount, i % 4];
 				dX = System.Math.Abs(gTableRows[i].EndPosition.X - gTableRows[i].StartPosition.X);
 				dY = System.Math.Abs(gTableRows[i].EndPosition.Y - gTableRows[i].StartPosition.Y);
 				// The orientation comes from the longer extent after rotation, so a 90° rotation
@@ -999,7 +999,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 
 								beforeTableRow = tableRowA.GetNearestNeighborRowNumber(readSignalInExpected);
 								tableDataB = ((GeometryArrangementTableRow)_geoTableRows[beforeTableRow - 1]).TableData;
-								if (tableDataB.AlignmentNumber != 0)
+								if (tableDataB.AlignmentNumber != 0 && System.Math.Abs(tableRowA.GetNearestNeighborDistance(readSignalInExpected) - (double)minimumDistanceArray[minCount - 1]) <= DataStateManager.Tolerance)
 								{
 									strComponentName = ecpComponent.Name;
 									componentName = tableRowA.GetNearestNeighborComponentName(readSignalInExpected);
@@ -1613,7 +1613,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 					foreach (EcpOffsetTableRow offsetTableRow in offsetTable)
 					{
 						strAnotherName = offsetTableRow.SelfComponentName;
-						if (offsetTableRow.OtherComponentName != string.Empty)
+						if (strComponentName != string.Empty)
 						{
 							if (strAnotherName != strComponentName)
 							{
