@@ -152,6 +152,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 		public void Close()
 		{
 			_dataSet.EcpComponents.Clear();
+			_dataSet.JointNodes.Clear();
 			_loadFileName = string.Empty;
 		}
 
@@ -813,7 +814,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 				}
 
 				//	接合情報を見つけた
-				if ( readData.IndexOf( EcpDocumentTokens.ComponentName ) != -1 )
+				else if ( readData.IndexOf( EcpDocumentTokens.ComponentName ) != -1 )
 				{
 					valueArray = readData.Split( spliters );
 					if ( valueArray.Length > 1 )
