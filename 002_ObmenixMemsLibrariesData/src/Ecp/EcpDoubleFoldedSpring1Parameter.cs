@@ -115,6 +115,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 // Empty entries come from doubled spaces or a trailing separator; skipping them
                 // keeps keys and values paired.
                 if (key == string.Empty) { continue; }
+                // An entry that is not a parameter name, such as the leading component name, is
+                // skipped alone so the following key is not taken as its value.
+                if (!IsParameterToken(key)) { continue; }
 
                 // The index is advanced here as well as by the loop, so each pass consumes one key
                 // and its value.
@@ -195,6 +198,15 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 }
             }
             return ecp;
+        }
+
+        private static bool IsParameterToken(string key)
+        {
+            string[] tokens = new string[] {
+                ParameterTokens.L1, ParameterTokens.L2, ParameterTokens.L3, ParameterTokens.L4,
+                ParameterTokens.L5, ParameterTokens.W1, ParameterTokens.W2, ParameterTokens.Thickness,
+                ParameterTokens.YoungsModulus, ParameterTokens.Density, ParameterTokens.Resistivity };
+            return Array.IndexOf(tokens, key) >= 0;
         }
 
         /// <summary>
