@@ -142,10 +142,12 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
                 param.Length = 0.5 * (this._boundingBoxes[0].Width + this._boundingBoxes[1].Width);
                 param.FirstLayerThickness = this._boundingBoxes[0].Height;
                 param.SecondLayerThickness = this._boundingBoxes[1].Height;
-                param.FirstLayerYoungsModulus = solidData.Blocks[0].YoungsModulus;
-                param.SecondLayerYoungsModulus =solidData.Blocks[1].YoungsModulus;
-                param.FirstLayerDensity = solidData.Blocks[0].Density;
-                param.SecondLayerDensity = solidData.Blocks[1].Density;
+                int firstIndex = solidData.GetBlockOuterBounds(0).Top > solidData.GetBlockOuterBounds(1).Top ? 0 : 1;
+                int secondIndex = 1 - firstIndex;
+                param.FirstLayerYoungsModulus = solidData.Blocks[firstIndex].YoungsModulus;
+                param.SecondLayerYoungsModulus =solidData.Blocks[secondIndex].YoungsModulus;
+                param.FirstLayerDensity = solidData.Blocks[firstIndex].Density;
+                param.SecondLayerDensity = solidData.Blocks[secondIndex].Density;
             }
             catch (ArgumentOutOfRangeException) {
                 return null;
