@@ -128,6 +128,11 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                             doubleValue = DataStateManager.ConvertToStateUnit(doubleValue, lengthOrder, weightOrder, -3, 1);
                             parameter.SecondLayerDensity = doubleValue;
                             break;
+
+                        case ParameterTokens.PiezoelectricConstant:
+                            doubleValue = double.Parse(stringValue);
+                            parameter.PiezoelectricConstant = doubleValue;
+                            break;
                     }
                 }
                 catch
