@@ -70,7 +70,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			// Tokens and values are both split on spaces and on '=', so "Li=1.0e-3 Lo=2.0e-3"
 			// becomes alternating name and value entries; a name with no value after it is never
 			// read.
-			string[] targetArray = source.Split(' ', '=');
+			string[] targetArray = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			// The loop stops one short of the end so the value lookup at targetArray[++i] cannot
 			// run past the array; a lone trailing name is dropped silently.
 			int tcount = targetArray.Length - 1;
@@ -80,8 +80,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			for (int i = 0; i < tcount; i++)
 			{
 				formatErrorElementName = targetArray[i].Trim();
-				// Empty entries come from doubled spaces or a space beside '=', and are skipped so
-				// pairing stays aligned on the next real name.
+				// Empty entries from doubled spaces or a space beside '=' are dropped by the split;
+				// entries that are blank after trimming are skipped so pairing stays aligned on the
+				// next real name.
 				if (formatErrorElementName == string.Empty) { continue; }
 
 				// The pre-increment consumes the value entry, so together with the loop's i++ each
