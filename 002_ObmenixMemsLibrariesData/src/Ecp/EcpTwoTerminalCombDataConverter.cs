@@ -866,6 +866,10 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 ecpTwoTerminalCombParameter.CombWidth = this.GetCombWidth();
                 ecpTwoTerminalCombParameter.Length = this.GetBaseLength();
                 double[] combThickness = this.GetCombThickness(solidData);
+                if (combThickness == null)
+                {
+                    return null;
+                }
                 ecpTwoTerminalCombParameter.LowerCombThickness = combThickness[0];
                 ecpTwoTerminalCombParameter.UpperCombThickness = combThickness[1];
                 double[] gapWidth = this.GetGapWidth(solidData);
