@@ -140,6 +140,7 @@ namespace Obmenix.Mems.Libraries.Data.Ssl
 			BoxLocationDataComparer.BoxLocationData data;
 			int index = 0;
 			ArrayList locationBoxList = new ArrayList(_shapes.Count); // 並び替えるための配列
+			ArrayList solidIndexList = new ArrayList(_shapes.Count); // 直方体が置かれている位置
 
 			// SSL形状データに含まれる直方体をリストにします。
 			foreach (SslShapeData shapeData in _shapes)
@@ -148,12 +149,13 @@ namespace Obmenix.Mems.Libraries.Data.Ssl
 				if (solidData != null)
 				{
 					box = shapeData.Bounds;
-					// The index counts solids only, not all shapes, yet it is later used as a
-					// position in _shapes, which holds every shape.
-					data = new BoxLocationDataComparer.BoxLocationData(index++, box);
+					// The index counts every shape, so it is the position in _shapes.
+					data = new BoxLocationDataComparer.BoxLocationData(index, box);
 					modelBox.Union(box);
 					locationBoxList.Add(data);
+					solidIndexList.Add(index);
 				}
+				index++;
 			}
 
 			// 直方体リストをモデルの中心に向かうように並び替えます。
@@ -168,14 +170,18 @@ namespace Obmenix.Mems.Libraries.Data.Ssl
 				// リストの並びを反映します。
 				SslShapeData tmpData = null;
 				int orderFirst = 0;
+				SslShapeData[] sortedShapes = new SslShapeData[locationBoxList.Count];
 				foreach (BoxLocationDataComparer.BoxLocationData locBoxData in locationBoxList)
 				{
-					// Each entry is swapped into the next slot in sorted order; a later entry can
-					// point at a slot an earlier swap has already moved.
-					tmpData = _shapes[orderFirst];
-					_shapes[orderFirst] = _shapes[locBoxData.DataIndex];
-					_shapes[locBoxData.DataIndex] = tmpData;
+					// The solids are first gathered in sorted order, then written back into the
+					// positions the solids occupied.
+					tmpData = _shapes[locBoxData.DataIndex];
+					sortedShapes[orderFirst] = tmpData;
 					orderFirst++;
+				}
+				for (int i = 0; i < sortedShapes.Length; i++)
+				{
+					_shapes[(int) solidIndexList[i]] = sortedShapes[i];
 				}
 			}
 		}
