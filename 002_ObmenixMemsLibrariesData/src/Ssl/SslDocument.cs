@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Globalization;
 
 using Obmenix.Mems.Libraries.Geometry.Geometry3D;
 
@@ -333,18 +334,20 @@ namespace Obmenix.Mems.Libraries.Data.Ssl {
 			}
 
 			int						matNum	=	0;
+			int						matParNum	=	0;
 			int						index2	=	-1;
 			int						index3	=	-1;
 			string					left	=	string.Empty;
 			string					right	=	string.Empty;
 			blockLine				=	null;
-			// Reads MATPAR lines until end of file. Each line applies to the first block whose
+			// Reads one MATPAR line per block. Each line applies to the first block whose
 			// material number matches, so blocks that share a material number after the first keep
 			// their default properties.
-			while( ( sBuff = streamReader.ReadLine() ) != null ) {
+			while( ( matParNum < numberOfBlock ) && ( ( sBuff = streamReader.ReadLine() ) != null ) ) {
 				sBuff	=	sBuff.Trim( seps );
 				if( ( sBuff != string.Empty ) && ( IsComment( sBuff ) == false ) ) {
 					tokenBuff3	=	sBuff.Split( new char[ ] { ',' } );
+					matParNum++;
 					// A MATPAR line with no second field makes the indexer below throw outside the
 					// try, so the exception is not wrapped as a format error.
 					if( ( tokenBuff3.Length == 0 ) || ( tokenBuff3[ 0 ] != "MATPAR" ) )
@@ -381,14 +384,14 @@ namespace Obmenix.Mems.Libraries.Data.Ssl {
 									// block is skipped silently.
 									switch( left ) {
 									case "YOUNG":
-										// double.Parse uses the current culture here, while the
-										// writer formats values with "e", also under the current
+										// double.Parse uses the invariant culture here, and the
+										// writer formats values with "e", also under the invariant
 										// culture.
-										refBlocks[ index2 ].YoungsModulus	=	double.Parse( right );	break;
+										refBlocks[ index2 ].YoungsModulus	=	double.Parse( right, CultureInfo.InvariantCulture );	break;
 									case "POISSON":
-										refBlocks[ index2 ].PoissonsRatio	=	double.Parse( right );	break;
+										refBlocks[ index2 ].PoissonsRatio	=	double.Parse( right, CultureInfo.InvariantCulture );	break;
 									case "DENSITY":
-										refBlocks[ index2 ].Density			=	double.Parse( right );	break;
+										refBlocks[ index2 ].Density			=	double.Parse( right, CultureInfo.InvariantCulture );	break;
 									default:															break;
 									}
 								}
@@ -520,13 +523,13 @@ namespace Obmenix.Mems.Libraries.Data.Ssl {
 				bufferMaterialParam	=	bufferMaterialParam	+ matNum.ToString() + ",";
 
 				bufferMaterialParam	=	bufferMaterialParam	+ "YOUNG=";
-				bufferMaterialParam	=	bufferMaterialParam	+ block.YoungsModulus.ToString( "e" ) + ",";
+				bufferMaterialParam	=	bufferMaterialParam	+ block.YoungsModulus.ToString( "e", CultureInfo.InvariantCulture ) + ",";
 
 				bufferMaterialParam	=	bufferMaterialParam	+ "POISSON=";
-				bufferMaterialParam	=	bufferMaterialParam	+ block.PoissonsRatio.ToString( "e" ) + ",";
+				bufferMaterialParam	=	bufferMaterialParam	+ block.PoissonsRatio.ToString( "e", CultureInfo.InvariantCulture ) + ",";
 
 				bufferMaterialParam	=	bufferMaterialParam	+ "DENSITY=";
-				bufferMaterialParam	=	bufferMaterialParam	+ block.Density.ToString( "e" ) + "\n";
+				bufferMaterialParam	=	bufferMaterialParam	+ block.Density.ToString( "e", CultureInfo.InvariantCulture ) + "\n";
 			}
 			// With no blocks this string is empty, and Remove(-1) throws.
 			bufferBlockNum	=	bufferBlockNum.Remove( bufferBlockNum.Length - 1 );	//	最後の , を削除
