@@ -75,7 +75,7 @@ namespace Obmenix.Mems.Libraries.Data.Ssl {
 
                 // No vertices, or one single point, gives an empty box; a flat shape still gets a
                 // box.
-                if (min == max)
+                if (_vertices.Count == 0 || min == max)
                     return BoundingBox3d.Empty;
                 else
                     return new BoundingBox3d(min, max);
