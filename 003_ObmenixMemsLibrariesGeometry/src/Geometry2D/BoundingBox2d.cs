@@ -131,7 +131,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 
 		/// <summary>
 		/// Corners are tested in the order bottom-left, bottom-right, top-right, top-left. True is
-		/// returned once a corner inside is followed by one outside. With four corners inside, or
+		/// returned when some corners are inside and some outside. With four corners inside, or
 		/// none, the result is false.
 		/// </summary>
 		public bool IntersectsWith(BoundingBox2d box)
@@ -169,7 +169,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 				return true;
 			}
 
-			return false;
+			return contains > 0 && contains < 4;
 		}
 
 		public void Offset(double x, double y)
@@ -350,6 +350,10 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 		public static BoundingBox2d Union(BoundingBox2d left, BoundingBox2d right)
 		{
 			left.Union(right);
+			if (left.IsEmpty)
+			{
+				return left;
+			}
 			// This goes through the corner constructor, so a union that ends up with zero width or
 			// height throws.
 			return new BoundingBox2d(left._minLocation, left._maxLocation);
