@@ -29,7 +29,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof(Size2d))
+			if (obj == null || obj.GetType() != typeof(Size2d))
 			{
 				return false;
 			}
