@@ -48,7 +48,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof(Vector2d))
+			if (obj == null || obj.GetType() != typeof(Vector2d))
 			{
 				return false;
 			}
