@@ -106,7 +106,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof(BoundingBox2d))
+			if (obj == null || obj.GetType() != typeof(BoundingBox2d))
 			{
 				return false;
 			}

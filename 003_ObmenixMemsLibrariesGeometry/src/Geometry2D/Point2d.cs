@@ -18,7 +18,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof(Point2d))
+			if (obj == null || obj.GetType() != typeof(Point2d))
 			{
 				return false;
 			}

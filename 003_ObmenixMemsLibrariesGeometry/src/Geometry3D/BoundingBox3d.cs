@@ -93,7 +93,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         public override bool Equals(object obj)
         {
             // Only an exact BoundingBox3d is equal. Other types give false.
-            if (obj.GetType() != typeof(BoundingBox3d))
+            if (obj == null || obj.GetType() != typeof(BoundingBox3d))
                 return false;
 
             return this == (BoundingBox3d)obj;

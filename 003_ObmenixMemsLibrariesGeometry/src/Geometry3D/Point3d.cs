@@ -24,12 +24,9 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
 			return point + vector;
 		}
 
-		/// <summary>
-		/// Calls obj.GetType(), so a null argument throws rather than returning false.
-		/// </summary>
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof(Point3d))
+			if (obj == null || obj.GetType() != typeof(Point3d))
 			{
 				return false;
 			}

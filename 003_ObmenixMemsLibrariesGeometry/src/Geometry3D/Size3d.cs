@@ -39,7 +39,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         {
             // Only an exact Size3d is equal. A boxed value of any other type gives false rather
             // than an exception.
-            if (obj.GetType() != typeof(Size3d))
+            if (obj == null || obj.GetType() != typeof(Size3d))
                 return false;
 
             return this == (Size3d)obj;

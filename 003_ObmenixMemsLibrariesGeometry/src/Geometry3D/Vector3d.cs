@@ -25,7 +25,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
 
 		public override bool Equals(object obj)
 		{
-			if (obj.GetType() != typeof(Vector3d))
+			if (obj == null || obj.GetType() != typeof(Vector3d))
 			{
 				return false;
 			}
