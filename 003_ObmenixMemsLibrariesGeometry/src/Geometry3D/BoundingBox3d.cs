@@ -115,8 +115,8 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         }
 
         /// <summary>
-        /// Corners are tested in a fixed order. The result is true as soon as a corner lies outside
-        /// after at least one earlier corner was inside.
+        /// Corners are tested in a fixed order. The result is true when some corners are inside and
+        /// some outside.
         /// </summary>
         public bool IntersectsWith(BoundingBox3d box)
         {
@@ -152,7 +152,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
             else if (intersects > 0)
                 return true;
 
-            return false;
+            return intersects > 0 && intersects < 8;
         }
 
         public void Offset(double x, double y, double z)
