@@ -314,6 +314,8 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         {
             // left is a copy, so the caller's box is not changed.
             left.Union(right);
+            if (left.IsEmpty)
+                return left;
 
             // Rebuilt through the checking constructor, so the result must have a strict gap on
             // every axis.
