@@ -31,7 +31,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 
 			// Uses the same pairing scheme as the spring parse: names and values alternate after
 			// splitting on ' ' and '='. A trailing name with no value is ignored.
-			string[] datas = source.Split(' ', '=');
+			string[] datas = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			int length = datas.Length - 1;
 
 			double data = 0.0d;

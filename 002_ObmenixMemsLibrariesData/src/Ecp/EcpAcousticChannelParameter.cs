@@ -45,7 +45,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
         public static EcpAcousticChannelParameter Parse(string source, OrderType lengthOrder, OrderType weightOrder, OrderType timeOrder) {
             string token = string.Empty, data = string.Empty;
 
-            string[] tempList = source.Split(new char[] { ' ', '=' });
+            string[] tempList = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
             // Stopping one short of the end keeps the value read at tempList[++i] inside the array
             // when a token has no value after it.
             int count = tempList.Length - 1;

@@ -227,7 +227,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			// tag and value tokens; unknown tags are read and skipped.
 			string dataString = string.Empty;
 			string dataValue = string.Empty;
-			string[] dataPairs = source.Split(new char[] { ' ', '=' });
+			string[] dataPairs = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			// Stopping one short of the end guarantees that the value index reached by ++i below
 			// stays in range; a trailing tag with no value is ignored.
 			int length = dataPairs.Length - 1;

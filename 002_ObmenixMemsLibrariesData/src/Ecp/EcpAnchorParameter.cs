@@ -52,7 +52,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			string control = string.Empty;
 			// Tokens and values are split on spaces and '='; length, width and thickness are all
 			// converted with lengthOrder only.
-			string[] targetArray = source.Split(' ', '=');
+			string[] targetArray = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			// Stops one short of the end so that a name at the very end has no value read past the
 			// array.
 			int tcount = targetArray.Length - 1;

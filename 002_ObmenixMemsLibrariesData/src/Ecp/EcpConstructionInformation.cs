@@ -54,7 +54,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 		string tokenValue = string.Empty;
 		// Splitting on both space and '=' yields a flat sequence of name, value, name, value. A
 		// run of separators yields empty entries, which the empty-name check below skips.
-		string[] pair = source.Split(new char[] { ' ', '=' });
+		string[] pair = source.Split(new char[] { ' ', '=' }, System.StringSplitOptions.RemoveEmptyEntries);
 		// The last entry has no entry after it to read as a value, so the loop stops one short. A
 		// trailing name with no value is then ignored rather than read past the end of the array.
 		int pairLength = pair.Length - 1;
@@ -545,7 +545,7 @@ public sealed class EcpTwoTerminalCombParameter : EcpComponentParameter
 		string tokenValue = string.Empty;
 		// The tokenising rules are the same as in the container's Parse: name and value alternate,
 		// empty entries are skipped, and the last name wins.
-		string[] pair = source.Split(new char[] { ' ', '=' });
+		string[] pair = source.Split(new char[] { ' ', '=' }, System.StringSplitOptions.RemoveEmptyEntries);
 		int pairLength = pair.Length - 1;
 		double parameterValue = 0.0;
 

@@ -102,7 +102,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             string value = string.Empty;
             // Splitting on both space and '=' turns "L1=1e-6 L2=2e-6" into alternating key and
             // value entries, so a value must never contain a space or '='.
-            string[] array = source.Split(' ', '=');
+            string[] array = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
             // The loop stops one before the end so a key in the last slot is never read without a
             // value after it.
             int last = array.Length - 1;

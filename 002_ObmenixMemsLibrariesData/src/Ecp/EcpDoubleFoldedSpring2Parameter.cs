@@ -42,7 +42,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             // Splitting on both ' ' and '=' turns "L1=1e-6 W1=2e-6" into a flat list of name,
             // value, name, value. A blank entry comes from a doubled separator and is skipped as a
             // name.
-            string[] nameValuePairs = source.Split(' ', '=');
+            string[] nameValuePairs = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
             // Stopping one short of the end guarantees that a name always has a following entry to
             // read as its value. A trailing name with no value is therefore silently dropped.
             int count = nameValuePairs.Length - 1;

@@ -26,10 +26,10 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             string tmp2 = string.Empty;
 
             #region パラメータデータの取り込みと初期化
-            // Splitting on both space and '=' turns "L=5, W=2" into "L", "5,", "", "W", "2", so a
-            // key is followed by its value, empty pieces from repeated separators are skipped, and
+            // Splitting on both space and '=' turns "L=5, W=2" into "L", "5,", "W", "2", so a
+            // key is followed by its value, empty pieces from repeated separators are dropped, and
             // the trailing comma is left on the value.
-            string[] strFields = source.Split(' ', '=');
+            string[] strFields = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
             // The loop stops one short of the end so that reading the value at ++ptr never runs
             // past the array; a lone key in the last slot is therefore dropped.
             int length = strFields.Length - 1;

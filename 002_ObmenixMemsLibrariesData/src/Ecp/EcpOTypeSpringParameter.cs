@@ -40,7 +40,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			// Splitting on both ' ' and '=' turns "W1=1e-6 L2=2e-6" into the list W1, 1e-6, L2,
 			// 2e-6, so names and values alternate. A space beside '=' yields empty entries, which
 			// the empty-token check skips.
-			string[] datas = source.Split(' ', '=');
+			string[] datas = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			// The loop stops one entry short of the end, so a trailing name with no value is never
 			// read and datas[++i] stays in range.
 			int length = datas.Length - 1;

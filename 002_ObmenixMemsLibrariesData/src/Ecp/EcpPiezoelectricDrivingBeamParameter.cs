@@ -57,7 +57,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             string stringValue = string.Empty;
             // Splitting on both ' ' and '=' turns "W=1 L=2" into alternating key and value tokens.
             // Repeated separators leave empty tokens, which the loop skips.
-            string[] tokens = source.Split(' ', '=');
+            string[] tokens = source.Split(new char[] { ' ', '=' }, System.StringSplitOptions.RemoveEmptyEntries);
             // Stopping one short of the last token keeps tokens[++i] in range, so a trailing key
             // with no value is dropped rather than indexing past the end.
             int tokenLength = tokens.Length - 1;

@@ -35,7 +35,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
 				OrderType weightOrder) {
 			string parameter = string.Empty;
 			string data = string.Empty;
-			string[] data1 = source.Split(new char[] { ' ', '=' });
+			string[] data1 = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
 			// Stops one item early so the value read after a token is always within the array; a
 			// trailing token with no value is dropped.
 			int count = data1.Length - 1;
@@ -48,8 +48,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
 				if (parameter == string.Empty) {
 					continue;
 				}
-				// Takes the next item as the value and skips past it. Runs of separators leave
-				// empty items, which the empty check above skips only at token position.
+				// Takes the next item as the value and skips past it.
 				data = data1[++i].Trim();
 
 				try {
