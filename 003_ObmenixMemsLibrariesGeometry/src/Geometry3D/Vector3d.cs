@@ -63,7 +63,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
 				for (i = 0; i < num; i++)
 				{
 					str[i] = str[i].Trim();
-					values[i] = double.Parse(str[i]);
+					values[i] = double.Parse(str[i], System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			catch
@@ -136,7 +136,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
 
 		public string ToString(string format, string separator)
 		{
-			return X.ToString(format) + separator + Y.ToString(format) + separator + Z.ToString(format);
+			return X.ToString(format, System.Globalization.CultureInfo.InvariantCulture) + separator + Y.ToString(format, System.Globalization.CultureInfo.InvariantCulture) + separator + Z.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public static Vector3d operator +(Vector3d left, Vector3d right)
