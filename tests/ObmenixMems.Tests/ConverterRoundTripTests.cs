@@ -50,12 +50,27 @@ namespace ObmenixMems.Tests
 			EcpComponentParameter parameter = Build(type, values);
 			AssertSameValues("ssl", parameter, RoundTrip(type, parameter, GeometricRotateFlipType.RotateNoneFlipNone, ViewDirection.XY));
 
-			// The same parameter as an .ecp Parameter line (EcpDocument; CadEcpConvForm saves in m, kg, s).
+			AssertSameValues("ecp", parameter, ThroughEcpLine(parameter, "="));
+			// A hand-edited line may have spaces beside '='.
+			AssertSameValues("ecp, spaced", parameter, ThroughEcpLine(parameter, " = "));
+		}
+
+		[Fact]
+		public void PiezoelectricConstantSurvivesTheEcpLine()
+		{
+			EcpComponentType type = EcpComponentType.PiezoelectricDrivingBeam;
+			EcpComponentParameter parameter = Build(type, (string)Parameters.Single(row => (EcpComponentType)row[0] == type)[1] + " PiezoelectricConstant=-2e-11");
+			AssertSameValues("ecp", parameter, ThroughEcpLine(parameter, "="));
+		}
+
+		// The parameter as an .ecp Parameter line (EcpDocument; CadEcpConvForm saves in m, kg, s).
+		static EcpComponentParameter ThroughEcpLine(EcpComponentParameter parameter, string equals)
+		{
 			MethodInfo parse = parameter.GetType().GetMethod("Parse");
 			object[] orders = { OrderType.None, OrderType.Kilo, OrderType.None };
-			object[] args = new object[] { parameter.ToOrderString(OrderType.None, OrderType.Kilo, OrderType.None).Replace(", ", " ") }
+			object[] args = new object[] { parameter.ToOrderString(OrderType.None, OrderType.Kilo, OrderType.None).Replace(", ", " ").Replace("=", equals) }
 				.Concat(orders.Take(parse.GetParameters().Length - 1)).ToArray();
-			AssertSameValues("ecp", parameter, (EcpComponentParameter)parse.Invoke(null, args));
+			return (EcpComponentParameter)parse.Invoke(null, args);
 		}
 
 		[Theory]

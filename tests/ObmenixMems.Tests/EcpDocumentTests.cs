@@ -1,9 +1,13 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Obmenix.Mems.Libraries.Data;
 using Obmenix.Mems.Libraries.Data.Ecp;
 using Obmenix.Mems.Libraries.Data.Ssl;
 using Obmenix.Mems.Libraries.Geometry;
+using Obmenix.Mems.Libraries.Geometry.Geometry3D;
 using Xunit;
 
 namespace ObmenixMems.Tests
@@ -96,6 +100,64 @@ namespace ObmenixMems.Tests
 			Assert.NotEmpty(dataSet.EcpComponents[1].AlignmentInformations);
 			Assert.Equal("comp001", dataSet.EcpComponents[1].AlignmentInformations[0].JointComponentName);
 			Assert.NotEmpty(dataSet.JointNodes);
+		}
+
+		[Fact]
+		public void UnjoinedComponentAfterAJoinedPairLeavesThePairPlaced()
+		{
+			EcpDataSet dataSet = TwoAlignedAnchors();
+			EcpComponent single = new EcpComponent("comp003");
+			dataSet.EcpComponents.Add(single);
+			single.ComponentType = EcpComponentType.Anchor;
+			single.ComponentParameter = Extract(WriteBox(_dir, "c.ssl", 500, 500, 540, 540, 10), EcpComponentType.Anchor);
+			single.RotateFlipType = GeometricRotateFlipType.RotateNoneFlipNone;
+			Assert.True(dataSet.CreateGeometryArrangementInformation(2, 1));
+			Assert.Empty(single.AlignmentInformations);
+
+			// As OpenEcpFile re-places components that have no CAD file.
+			foreach (EcpComponent component in dataSet.EcpComponents)
+			{
+				component.ComponentParameter.UpdateBounds(Point3d.Zero);
+			}
+			Assert.True(dataSet.CorrectOrder());
+			Assert.Equal(dataSet.GetComponentFromName("comp001").ComponentParameter.Bounds.Right,
+				dataSet.GetComponentFromName("comp002").ComponentParameter.Bounds.Left, 6);
+		}
+
+		[Fact]
+		public void SslFileWithTwoSolidsOpensBackWithTheirMaterials()
+		{
+			SslDataSet two = new SslDataSet();
+			foreach (string box in new[] { WriteBox(_dir, "a.ssl", 0, 0, 100, 50, 10), WriteBox(_dir, "b.ssl", 100, 0, 160, 50, 10) })
+			{
+				SslDocument document = new SslDocument();
+				document.Open(box);
+				SslDataSet one = new SslDataSet();
+				document.Fill(one);
+				((SslSolidData)one.Shapes[0]).Blocks[0].Density = 2.33e-15;
+				two.Shapes.Add(one.Shapes[0]);
+			}
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			// A comma decimal separator, as on many users' machines.
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				string path = Path.Combine(_dir, "two.ssl");
+				SslDocument writer = new SslDocument();
+				writer.Update(two);
+				Assert.True(writer.Save(path));
+				SslDocument reader = new SslDocument();
+				reader.Open(path);
+				SslDataSet read = new SslDataSet();
+				reader.Fill(read);
+				Assert.Equal(2, read.Shapes.Count);
+				Assert.Equal(160, read.Shapes[1].Bounds.Right, 6);
+				Assert.All(read.Shapes.Cast<SslSolidData>(), solid => Assert.Equal(2.33e-15, solid.Blocks[0].Density));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]

@@ -198,10 +198,17 @@ namespace ObmenixMems.Tests
 					if (!(f is AlignGeometryTableForm)) return false;
 					DataGridView grid = (DataGridView)ProgramHarness.Get(f, "_dataGridViewAlignGeometry");
 					alignment = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
-					return false;
+					// The user types a new own alignment number and presses OK.
+					grid.CurrentCell = grid.Rows[0].Cells[2];
+					Assert.True(grid.BeginEdit(true));
+					grid.EditingControl.Text = "9";
+					grid.EndEdit();
+					((Button)ProgramHarness.Get(f, "_buttonOK")).PerformClick();
+					return true;
 				};
 				h.GridEvent("dataGridViewComponentTable_CellDoubleClick", 1, Alignment);
 				Assert.Matches(@"^comp001 \d+ \d+$", Assert.Single(alignment));
+				Assert.Matches(@"^\(9, comp001, \d+\)$", (string)h.Grid.Rows[1].Cells[Alignment].Value);
 
 				h.Click("_buttonAutoRename");
 				Assert.Equal(new[] { "Anchor_001", "Anchor_002" }, Column(h, Name));
