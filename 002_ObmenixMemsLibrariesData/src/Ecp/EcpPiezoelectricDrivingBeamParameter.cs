@@ -57,7 +57,7 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             string stringValue = string.Empty;
             // Splitting on both ' ' and '=' turns "W=1 L=2" into alternating key and value tokens.
             // Repeated separators leave empty tokens, which the loop skips.
-            string[] tokens = source.Split(' ', '=');
+            string[] tokens = source.Split(new char[] { ' ', '=' }, System.StringSplitOptions.RemoveEmptyEntries);
             // Stopping one short of the last token keeps tokens[++i] in range, so a trailing key
             // with no value is dropped rather than indexing past the end.
             int tokenLength = tokens.Length - 1;
@@ -127,6 +127,11 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                             doubleValue = double.Parse(stringValue);
                             doubleValue = DataStateManager.ConvertToStateUnit(doubleValue, lengthOrder, weightOrder, -3, 1);
                             parameter.SecondLayerDensity = doubleValue;
+                            break;
+
+                        case ParameterTokens.PiezoelectricConstant:
+                            doubleValue = double.Parse(stringValue);
+                            parameter.PiezoelectricConstant = doubleValue;
                             break;
                     }
                 }

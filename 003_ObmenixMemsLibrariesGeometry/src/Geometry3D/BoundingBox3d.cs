@@ -93,7 +93,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         public override bool Equals(object obj)
         {
             // Only an exact BoundingBox3d is equal. Other types give false.
-            if (obj.GetType() != typeof(BoundingBox3d))
+            if (obj == null || obj.GetType() != typeof(BoundingBox3d))
                 return false;
 
             return this == (BoundingBox3d)obj;
@@ -115,8 +115,8 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         }
 
         /// <summary>
-        /// Corners are tested in a fixed order. The result is true as soon as a corner lies outside
-        /// after at least one earlier corner was inside.
+        /// Corners are tested in a fixed order. The result is true when some corners are inside and
+        /// some outside.
         /// </summary>
         public bool IntersectsWith(BoundingBox3d box)
         {
@@ -152,7 +152,7 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
             else if (intersects > 0)
                 return true;
 
-            return false;
+            return intersects > 0 && intersects < 8;
         }
 
         public void Offset(double x, double y, double z)
@@ -314,6 +314,8 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         {
             // left is a copy, so the caller's box is not changed.
             left.Union(right);
+            if (left.IsEmpty)
+                return left;
 
             // Rebuilt through the checking constructor, so the result must have a strict gap on
             // every axis.
