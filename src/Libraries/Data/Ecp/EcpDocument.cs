@@ -883,19 +883,19 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 			{
 				//	Trimして先頭のトークンを削除
 				tokenPos = index + token.Length;
-				string text2 = text.Substring( tokenPos );
+				string afterToken = text.Substring( tokenPos );
 				//	"="を目印に分割
-				string[] array = text2.Split( '=' );
+				string[] nameAndValue = afterToken.Split( '=' );
 				//	正しく"="で区切れているかどうか
 				//	うまくいっていたら"="が邪魔なので削除
 				//	なんかよくわからないけどスペースが2以上残るので
 				//	スペースでもう1回わけてから再提供
-				if ( array.Length == 2 )
+				if ( nameAndValue.Length == 2 )
 				{
-					array[1] = array[1].Trim();
-					string[] array2 = array[1].Split( ' ' );
-					array2[0] = array2[0].Trim();
-					return array2[0];
+					nameAndValue[1] = nameAndValue[1].Trim();
+					string[] valueWords = nameAndValue[1].Split( ' ' );
+					valueWords[0] = valueWords[0].Trim();
+					return valueWords[0];
 				}
 			}
 			

@@ -367,17 +367,17 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
             // Splitting on both space and '=' flattens "key=value key=value" into alternating key
             // and value tokens. Consecutive separators produce empty tokens, which are skipped as
             // keys.
-            string[] str1 = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
-            // Stopping one short of the last token ensures str1[++itr] always has a value to read.
+            string[] tokens = source.Split(new char[] { ' ', '=' }, StringSplitOptions.RemoveEmptyEntries);
+            // Stopping one short of the last token ensures tokens[++itr] always has a value to read.
             // A trailing key with no value is therefore ignored rather than throwing.
-            int end = str1.Length - 1;
+            int end = tokens.Length - 1;
             double val = 0.0;
             EcpMagneticDrivingBeamParameter parameter = new EcpMagneticDrivingBeamParameter();
             for(int itr = 0; itr < end; itr++) {
-                Key = str1[itr].Trim();
+                Key = tokens[itr].Trim();
                 if(Key != string.Empty) {
                     // The value is taken as the token right after the key.
-                    Value = str1[++itr].Trim();
+                    Value = tokens[++itr].Trim();
                     // Every failure inside the switch, whether a parse error, a negative length
                     // rejected by a setter, or a unit conversion error, is rethrown as
                     // EcpFormatErrorException naming the key. The original exception is not kept.
