@@ -104,19 +104,19 @@ namespace Obmenix.Mems.Libraries.Geometry
             double theta = 0.0;
             double delta = 2 * Math.PI / numberOfVertex;
 
-            Vector3d[] array = new Vector3d[numberOfVertex];
+            Vector3d[] vertices = new Vector3d[numberOfVertex];
             for (uint i = 0; i < numberOfVertex; i++)
             {
                 theta = i * delta;
 
-                array[i].X = radius * Cos(theta);
-                array[i].Y = radius * Sin(theta);
-                array[i].Z = 0;
+                vertices[i].X = radius * Cos(theta);
+                vertices[i].Y = radius * Sin(theta);
+                vertices[i].Z = 0;
 
-                array[i] = (Vector3d)(center + array[i]);
+                vertices[i] = (Vector3d)(center + vertices[i]);
             }
 
-            return array;
+            return vertices;
         } 
         #endregion
     }

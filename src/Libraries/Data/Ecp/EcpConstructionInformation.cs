@@ -354,12 +354,12 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
 		{
 			// A new array is built on every read, so callers may modify it without affecting later
 			// reads.
-			GeometryAlignmentTableData[] array = new GeometryAlignmentTableData[4];
-			array[0] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 1, 2, 2, ConfigurationNumberType.Single);
-			array[1] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 2, 0, 0, ConfigurationNumberType.None);
-			array[2] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 3, 1, 1, ConfigurationNumberType.Single);
-			array[3] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 4, 0, 0, ConfigurationNumberType.None);
-			return array;
+			GeometryAlignmentTableData[] alignmentData = new GeometryAlignmentTableData[4];
+			alignmentData[0] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 1, 2, 2, ConfigurationNumberType.Single);
+			alignmentData[1] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 2, 0, 0, ConfigurationNumberType.None);
+			alignmentData[2] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 3, 1, 1, ConfigurationNumberType.Single);
+			alignmentData[3] = new GeometryAlignmentTableData(EcpComponentType.AcousticContainer, 1, 4, 0, 0, ConfigurationNumberType.None);
+			return alignmentData;
 		}
 	}
 		/// <summary>
@@ -930,16 +930,16 @@ public sealed class EcpTwoTerminalCombParameter : EcpComponentParameter
 		get 
 		{
 			// A new array is returned on every read.
-			GeometryAlignmentTableData[] array = new GeometryAlignmentTableData[8];
-			array[0] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 1, 6, 2, ConfigurationNumberType.Multi);
-			array[1] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 2, 5, 2, ConfigurationNumberType.Multi);
-			array[2] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 3, 4, 2, ConfigurationNumberType.Multi);
-			array[3] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 4, 0, 2, ConfigurationNumberType.Multi);
-			array[4] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 1, 3, 1, ConfigurationNumberType.Multi);
-			array[5] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 2, 0, 1, ConfigurationNumberType.Multi);
-			array[6] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 3, 1, 1, ConfigurationNumberType.Multi);
-			array[7] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 4, 2, 1, ConfigurationNumberType.Multi);
-			return array;
+			GeometryAlignmentTableData[] alignmentData = new GeometryAlignmentTableData[8];
+			alignmentData[0] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 1, 6, 2, ConfigurationNumberType.Multi);
+			alignmentData[1] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 2, 5, 2, ConfigurationNumberType.Multi);
+			alignmentData[2] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 3, 4, 2, ConfigurationNumberType.Multi);
+			alignmentData[3] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 1, 4, 0, 2, ConfigurationNumberType.Multi);
+			alignmentData[4] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 1, 3, 1, ConfigurationNumberType.Multi);
+			alignmentData[5] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 2, 0, 1, ConfigurationNumberType.Multi);
+			alignmentData[6] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 3, 1, 1, ConfigurationNumberType.Multi);
+			alignmentData[7] = new GeometryAlignmentTableData(EcpComponentType.TwoTerminalComb, 2, 4, 2, 1, ConfigurationNumberType.Multi);
+			return alignmentData;
 		}
 	}
 		/// <summary>
