@@ -37,13 +37,14 @@ namespace Obmenix.Mems.Libraries.Data.Ecp {
 
 			StrokeDataCollection	list	=	new StrokeDataCollection();
 			// Outline of the spring traced as 19 axis-aligned strokes, counterclockwise from the
-			// origin. The walk is closed: X strokes cancel (len1 - len3 + Fifth - Fifth + len3 -
-			// len1 + First - len3 + len3 - First = 0).
+			// origin. The X strokes cancel (len1 - len3 + Fifth - Fifth + len3 - len1 + First -
+			// len3 + len3 - First = 0).
 			double		len1	=	param.FirstLength + param.SecondWidth;
 			double		len2	=	param.SecondLength + 2 * param.FirstWidth;
 			double		len3	=	param.ThirdLength + param.SecondWidth;
-			// Chosen so the Y strokes cancel. Upward: 2*len2 + 2*Forth + FirstWidth. Downward:
-			// FirstWidth + 2*Second + len4, which is 2*Second + 2*Forth + 4*FirstWidth.
+			// Upward: 2*len2 + 2*Forth + FirstWidth. Downward: FirstWidth + 2*Second + len4, which
+			// is 2*Second + 2*Forth + 4*FirstWidth. The walk so ends one FirstWidth above the
+			// origin, and AnalyzeStrokeData closes it with that last side, as in the other outlines.
 			double		len4	=	2 * param.ForthLength  +  3 * param.FirstWidth;
 
 			list.AddRange(
