@@ -1189,9 +1189,8 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			object cellValue = null;
 			foreach(DataGridViewRow row in _dataGridViewComponentTable.Rows)
 			{
-				// Index 1 is _COMPONENT_TYPE_COLUMN_INDEX. The result is true when the grid has no
-				// rows.
-				cellValue = row.Cells[1].Value;
+				// The result is true when the grid has no rows.
+				cellValue = row.Cells[_COMPONENT_TYPE_COLUMN_INDEX].Value;
 				if(cellValue == null || cellValue.ToString() == string.Empty)
 				{
 					inputCheck = false;
