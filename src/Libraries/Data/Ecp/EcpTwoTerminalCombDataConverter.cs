@@ -92,73 +92,73 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 return false;
             }
             Vector3dCollection vertices = solidData.Vertices;
-            SslFaceData sslFaceData = null;
-            NumberCollection numberCollection = null;
-            NumberCollection numberCollection2 = null;
-            int num = 0;
-            int num2 = 0;
-            Vector3d v = Vector3d.Zero;
-            int num3 = 0;
-            Vector3d v2 = Vector3d.Zero;
-            Vector3d v3 = Vector3d.Zero;
-            double num4 = 0.0;
-            double num5 = 0.0;
+            SslFaceData topFace = null;
+            NumberCollection loopVertexIndices = null;
+            NumberCollection sortedVertexIndices = null;
+            int vertexCount = 0;
+            int currentVertexIndex = 0;
+            Vector3d currentVertex = Vector3d.Zero;
+            int previousVertexIndex = 0;
+            Vector3d previousVertex = Vector3d.Zero;
+            Vector3d lastVertex = Vector3d.Zero;
+            double dx = 0.0;
+            double dy = 0.0;
             DirectionFlag dirFlag = DirectionFlag.Unknown;
             EcpTwoTerminalCombDataConverter.CombCodeType combCode = EcpTwoTerminalCombDataConverter.CombCodeType.Unknown;
-            double[] array = new double[2];
-            double num6 = 0.0;
-            double num7 = 0.0;
-            double num8 = 0.0;
-            double num9 = 0.0;
-            int num10 = 0;
-            ArrayList arrayList = null;
-            int num11 = 0;
-            EcpTwoTerminalCombDataConverter.VertexTableRow[] array2 = null;
+            double[] boxMargins = new double[2];
+            double edgeLength = 0.0;
+            double xStep = 0.0;
+            double combLength = 0.0;
+            double runLengthSum = 0.0;
+            int runCount = 0;
+            ArrayList rows = null;
+            int rowCount = 0;
+            EcpTwoTerminalCombDataConverter.VertexTableRow[] table = null;
             for (int i = 0; i < 2; i++)
             {
-                sslFaceData = solidData.Faces[topFaceIndices[i]];
-                if (sslFaceData.Loops.Count == 0 || sslFaceData.Loops[0].VertexNumberSet.Count == 0)
+                topFace = solidData.Faces[topFaceIndices[i]];
+                if (topFace.Loops.Count == 0 || topFace.Loops[0].VertexNumberSet.Count == 0)
                 {
                     return false;
                 }
-                numberCollection = sslFaceData.Loops[0].VertexNumberSet;
-                num = numberCollection.Count;
+                loopVertexIndices = topFace.Loops[0].VertexNumberSet;
+                vertexCount = loopVertexIndices.Count;
                 // Left outlines start at their bottom-left corner and right outlines at their
                 // bottom-right corner, so on both sides the walk begins on the base and not in the
                 // middle of a tooth.
-                numberCollection2 = SortIndices(numberCollection, vertices, (i == 0) ? CornerAlignment.LeftLower : CornerAlignment.RightLower);
-                num9 = 0.0;
-                num10 = 0;
-                arrayList = new ArrayList(num + 2);
-                for (int j = 1; j < num; j++)
+                sortedVertexIndices = SortIndices(loopVertexIndices, vertices, (i == 0) ? CornerAlignment.LeftLower : CornerAlignment.RightLower);
+                runLengthSum = 0.0;
+                runCount = 0;
+                rows = new ArrayList(vertexCount + 2);
+                for (int j = 1; j < vertexCount; j++)
                 {
-                    num3 = (int)numberCollection2[j - 1];
-                    num2 = (int)numberCollection2[j];
-                    v2 = vertices[num3];
-                    v = vertices[num2];
-                    num4 = System.Math.Abs(v.X - v2.X);
-                    num5 = System.Math.Abs(v.Y - v2.Y);
+                    previousVertexIndex = sortedVertexIndices[j - 1];
+                    currentVertexIndex = sortedVertexIndices[j];
+                    previousVertex = vertices[previousVertexIndex];
+                    currentVertex = vertices[currentVertexIndex];
+                    dx = System.Math.Abs(currentVertex.X - previousVertex.X);
+                    dy = System.Math.Abs(currentVertex.Y - previousVertex.Y);
                     // An edge with equal X and Y extent counts as horizontal. Edges are assumed to
                     // be axis-aligned, so the larger extent is taken as the edge length.
-                    if (num4 >= num5)
+                    if (dx >= dy)
                     {
-                        num6 = num4;
-                        array[0] = v.Y - this._boundingBoxes[i].Bottom;
-                        array[1] = this._boundingBoxes[i].Top - v.Y;
+                        edgeLength = dx;
+                        boxMargins[0] = currentVertex.Y - this._boundingBoxes[i].Bottom;
+                        boxMargins[1] = this._boundingBoxes[i].Top - currentVertex.Y;
                         // Only horizontal edges clear of the box's top and bottom by more than the
                         // tolerance can be tooth edges. The outer base edges at the box limits
                         // stay Unknown.
-                        if (array[0] > DataStateManager.Tolerance && array[1] > DataStateManager.Tolerance)
+                        if (boxMargins[0] > DataStateManager.Tolerance && boxMargins[1] > DataStateManager.Tolerance)
                         {
                             // A vertical edge followed by an inner horizontal edge starts a new
-                            // horizontal run. num10 counts these runs and num9 sums their lengths,
-                            // so num8 becomes the mean run length. For example, runs of 10, 10 and
-                            // 12 give a comb length of 32 / 3 ≈ 10.67.
+                            // horizontal run. runCount counts these runs and runLengthSum sums their
+                            // lengths, so combLength becomes the mean run length. For example, runs of 10,
+                            // 10 and 12 give a comb length of 32 / 3 ≈ 10.67.
                             if (dirFlag == DirectionFlag.ParallelY)
                             {
-                                num10++;
+                                runCount++;
                             }
-                            num9 += num6;
+                            runLengthSum += edgeLength;
                             combCode = EcpTwoTerminalCombDataConverter.CombCodeType.Breadth;
                         }
                         else
@@ -171,9 +171,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                     }
                     else
                     {
-                        if (num4 < num5)
+                        if (dx < dy)
                         {
-                            num6 = num5;
+                            edgeLength = dy;
                             dirFlag = DirectionFlag.ParallelY;
                             combCode = EcpTwoTerminalCombDataConverter.CombCodeType.Unknown;
                         }
@@ -182,101 +182,101 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                     {
                         // Placeholder row for the start vertex, so that every real edge has a row
                         // before it in the neighbour check below.
-                        arrayList.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow(num3, DirectionFlag.Unknown, 0.0, EcpTwoTerminalCombDataConverter.CombCodeType.Unknown));
+                        rows.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow(previousVertexIndex, DirectionFlag.Unknown, 0.0, EcpTwoTerminalCombDataConverter.CombCodeType.Unknown));
                     }
-                    arrayList.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow(num2, dirFlag, num6, combCode));
+                    rows.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow(currentVertexIndex, dirFlag, edgeLength, combCode));
                 }
                 // Closing edge from the last sorted vertex back to the first one, so the table
                 // covers the whole loop.
-                v3 = vertices[(int)numberCollection2[num - 1]];
-                v = vertices[(int)numberCollection2[0]];
-                num4 = System.Math.Abs(v.X - v3.X);
-                num5 = System.Math.Abs(v.Y - v3.Y);
-                if (num4 >= num5)
+                lastVertex = vertices[sortedVertexIndices[vertexCount - 1]];
+                currentVertex = vertices[sortedVertexIndices[0]];
+                dx = System.Math.Abs(currentVertex.X - lastVertex.X);
+                dy = System.Math.Abs(currentVertex.Y - lastVertex.Y);
+                if (dx >= dy)
                 {
                     dirFlag = DirectionFlag.ParallelX;
-                    num6 = num4;
+                    edgeLength = dx;
                 }
                 else
                 {
-                    if (num4 < num5)
+                    if (dx < dy)
                     {
                         dirFlag = DirectionFlag.ParallelY;
-                        num6 = num5;
+                        edgeLength = dy;
                     }
                 }
-                arrayList.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow((int)numberCollection2[0], dirFlag, num6, EcpTwoTerminalCombDataConverter.CombCodeType.Unknown));
+                rows.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow(sortedVertexIndices[0], dirFlag, edgeLength, EcpTwoTerminalCombDataConverter.CombCodeType.Unknown));
                 // Repeats the edge ending at the second vertex with no direction. It pads the
                 // table so that the neighbour check, which runs to Count - 2, can see a row after
                 // the closing edge.
-                arrayList.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow((int)numberCollection2[1], DirectionFlag.Unknown, 0.0, EcpTwoTerminalCombDataConverter.CombCodeType.Unknown));
+                rows.Add(new EcpTwoTerminalCombDataConverter.VertexTableRow(sortedVertexIndices[1], DirectionFlag.Unknown, 0.0, EcpTwoTerminalCombDataConverter.CombCodeType.Unknown));
                 // No inner horizontal run was found, so the face has no teeth and the comb length
                 // would be a division by zero.
-                if (num10 == 0)
+                if (runCount == 0)
                 {
                     return false;
                 }
-                num8 = num9 / (double)num10;
-                num11 = arrayList.Count;
-                array2 = new EcpTwoTerminalCombDataConverter.VertexTableRow[num11];
-                array2[0] = (EcpTwoTerminalCombDataConverter.VertexTableRow)arrayList[0];
-                for (int k = 1; k < num11 - 1; k++)
+                combLength = runLengthSum / (double)runCount;
+                rowCount = rows.Count;
+                table = new EcpTwoTerminalCombDataConverter.VertexTableRow[rowCount];
+                table[0] = (EcpTwoTerminalCombDataConverter.VertexTableRow)rows[0];
+                for (int k = 1; k < rowCount - 1; k++)
                 {
-                    EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow = (EcpTwoTerminalCombDataConverter.VertexTableRow)arrayList[k];
-                    if (vertexTableRow.DirFlag == DirectionFlag.ParallelY)
+                    EcpTwoTerminalCombDataConverter.VertexTableRow currentRow = (EcpTwoTerminalCombDataConverter.VertexTableRow)rows[k];
+                    if (currentRow.DirFlag == DirectionFlag.ParallelY)
                     {
-                        EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow2 = (EcpTwoTerminalCombDataConverter.VertexTableRow)arrayList[k - 1];
-                        EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow3 = (EcpTwoTerminalCombDataConverter.VertexTableRow)arrayList[k + 1];
+                        EcpTwoTerminalCombDataConverter.VertexTableRow previousRow = (EcpTwoTerminalCombDataConverter.VertexTableRow)rows[k - 1];
+                        EcpTwoTerminalCombDataConverter.VertexTableRow nextRow = (EcpTwoTerminalCombDataConverter.VertexTableRow)rows[k + 1];
                         // A vertical edge counts as a tooth side or a dent bottom only when both
                         // neighbours are inner horizontal edges.
-                        if (vertexTableRow2.DirFlag == DirectionFlag.ParallelX && vertexTableRow3.DirFlag == DirectionFlag.ParallelX && vertexTableRow2.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.Breadth && vertexTableRow3.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.Breadth)
+                        if (previousRow.DirFlag == DirectionFlag.ParallelX && nextRow.DirFlag == DirectionFlag.ParallelX && previousRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.Breadth && nextRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.Breadth)
                         {
                             // The sign of the X step decides the kind of edge. On the left block a
-                            // step toward -X (num7 < 0) is a tooth tip and is counted. On the
+                            // step toward -X (xStep < 0) is a tooth tip and is counted. On the
                             // right block a step toward +X is a tooth tip. A zero step leaves the
                             // edge Unknown.
-                            num7 = vertices[vertexTableRow3.IndexOfVertex].X - vertices[vertexTableRow.IndexOfVertex].X;
-                            if (num7 > 0.0)
+                            xStep = vertices[nextRow.IndexOfVertex].X - vertices[currentRow.IndexOfVertex].X;
+                            if (xStep > 0.0)
                             {
                                 if (i == 0)
                                 {
-                                    vertexTableRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.DentOfLength;
+                                    currentRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.DentOfLength;
                                 }
                                 else
                                 {
-                                    vertexTableRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength;
+                                    currentRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength;
                                     this._numberOfRightComb++;
                                 }
                             }
                             else
                             {
-                                if (num7 < 0.0)
+                                if (xStep < 0.0)
                                 {
                                     if (i == 0)
                                     {
-                                        vertexTableRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength;
+                                        currentRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength;
                                         this._numberOfLeftComb++;
                                     }
                                     else
                                     {
-                                        vertexTableRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.DentOfLength;
+                                        currentRow.CombCode = EcpTwoTerminalCombDataConverter.CombCodeType.DentOfLength;
                                     }
                                 }
                             }
                         }
                     }
-                    array2[k] = vertexTableRow;
+                    table[k] = currentRow;
                 }
-                array2[num11 - 1] = (EcpTwoTerminalCombDataConverter.VertexTableRow)arrayList[num11 - 1];
+                table[rowCount - 1] = (EcpTwoTerminalCombDataConverter.VertexTableRow)rows[rowCount - 1];
                 if (i == 0)
                 {
-                    this._leftTable = array2;
-                    this._leftCombLength = num8;
+                    this._leftTable = table;
+                    this._leftCombLength = combLength;
                 }
                 else
                 {
-                    this._rightTable = array2;
-                    this._rightCombLength = num8;
+                    this._rightTable = table;
+                    this._rightCombLength = combLength;
                 }
             }
             return true;
@@ -302,33 +302,33 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return 0.0;
             }
-            double num = 0.0;
-            int num2 = 0;
+            double tipLengthSum = 0.0;
+            int tipCount = 0;
             EcpTwoTerminalCombDataConverter.VertexTableRow[] leftTable = this._leftTable;
             for (int i = 0; i < leftTable.Length; i++)
             {
-                EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow = leftTable[i];
-                if (vertexTableRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength)
+                EcpTwoTerminalCombDataConverter.VertexTableRow leftRow = leftTable[i];
+                if (leftRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength)
                 {
-                    num2++;
-                    num += vertexTableRow.Length;
+                    tipCount++;
+                    tipLengthSum += leftRow.Length;
                 }
             }
             EcpTwoTerminalCombDataConverter.VertexTableRow[] rightTable = this._rightTable;
             for (int i = 0; i < rightTable.Length; i++)
             {
-                EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow2 = rightTable[i];
-                if (vertexTableRow2.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength)
+                EcpTwoTerminalCombDataConverter.VertexTableRow rightRow = rightTable[i];
+                if (rightRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength)
                 {
-                    num2++;
-                    num += vertexTableRow2.Length;
+                    tipCount++;
+                    tipLengthSum += rightRow.Length;
                 }
             }
-            if (num2 == 0)
+            if (tipCount == 0)
             {
                 return 0.0;
             }
-            return num / (double)num2;
+            return tipLengthSum / (double)tipCount;
         }
         /// <summary>
         /// Only the right block's tooth count is returned. This matches GetOuterStrokeTable, which
@@ -355,10 +355,10 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return 0.0;
             }
-            BoundingBox3d boundingBox3d = this._boundingBoxes[0];
-            double height = boundingBox3d.Height;
-            double height2 = this._boundingBoxes[1].Height;
-            return System.Math.Max(height, height2);
+            BoundingBox3d leftBox = this._boundingBoxes[0];
+            double leftHeight = leftBox.Height;
+            double rightHeight = this._boundingBoxes[1].Height;
+            return System.Math.Max(leftHeight, rightHeight);
         }
         /// <summary>
         /// Base width of each side is the box width minus that side's mean comb length. For
@@ -392,41 +392,41 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return false;
             }
-            int num = this._leftTable.Length;
-            int num2 = this._rightTable.Length;
+            int leftRowCount = this._leftTable.Length;
+            int rightRowCount = this._rightTable.Length;
             Vector3dCollection vertices = sslSolidData.Vertices;
-            EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow;
-            EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow2;
-            EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow3;
-            EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow4;
-            double num3 = 0.0;
-            double[] array = new double[2];
-            double[] array2 = new double[2];
-            for (int i = 1; i < num; i++)
+            EcpTwoTerminalCombDataConverter.VertexTableRow previousLeftRow;
+            EcpTwoTerminalCombDataConverter.VertexTableRow previousRightRow;
+            EcpTwoTerminalCombDataConverter.VertexTableRow dentRow;
+            EcpTwoTerminalCombDataConverter.VertexTableRow toothRow;
+            double swapY = 0.0;
+            double[] dentYSpan = new double[2];
+            double[] toothYSpan = new double[2];
+            for (int i = 1; i < leftRowCount; i++)
             {
-                vertexTableRow3 = this._leftTable[i];
-                if (vertexTableRow3.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.DentOfLength)
+                dentRow = this._leftTable[i];
+                if (dentRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.DentOfLength)
                 {
-                    vertexTableRow = this._leftTable[i - 1];
-                    array[0] = vertices[vertexTableRow3.IndexOfVertex].Y;
-                    array[1] = vertices[vertexTableRow.IndexOfVertex].Y;
+                    previousLeftRow = this._leftTable[i - 1];
+                    dentYSpan[0] = vertices[dentRow.IndexOfVertex].Y;
+                    dentYSpan[1] = vertices[previousLeftRow.IndexOfVertex].Y;
                     // Orders the dent's two Y values as min and max, because the outline direction
                     // decides which endpoint comes first.
-                    if (array[0] > array[1])
+                    if (dentYSpan[0] > dentYSpan[1])
                     {
-                        num3 = array[0];
-                        array[0] = array[1];
-                        array[1] = num3;
+                        swapY = dentYSpan[0];
+                        dentYSpan[0] = dentYSpan[1];
+                        dentYSpan[1] = swapY;
                     }
-                    for (int j = 1; j < num2; j++)
+                    for (int j = 1; j < rightRowCount; j++)
                     {
-                        vertexTableRow4 = this._rightTable[j];
-                        if (vertexTableRow4.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength)
+                        toothRow = this._rightTable[j];
+                        if (toothRow.CombCode == EcpTwoTerminalCombDataConverter.CombCodeType.ConvexOfLength)
                         {
-                            vertexTableRow2 = this._rightTable[j - 1];
-                            array2[0] = vertices[vertexTableRow2.IndexOfVertex].Y;
-                            array2[1] = vertices[vertexTableRow4.IndexOfVertex].Y;
-                            if (array2[0] > array[0] && array2[0] < array[1] && array2[1] > array[0] && array2[1] < array[1])
+                            previousRightRow = this._rightTable[j - 1];
+                            toothYSpan[0] = vertices[previousRightRow.IndexOfVertex].Y;
+                            toothYSpan[1] = vertices[toothRow.IndexOfVertex].Y;
+                            if (toothYSpan[0] > dentYSpan[0] && toothYSpan[0] < dentYSpan[1] && toothYSpan[1] > dentYSpan[0] && toothYSpan[1] < dentYSpan[1])
                             {
                                 // A second match for the same dent removes the entry. An even
                                 // number of matches therefore leaves the dent out, and only an
@@ -455,81 +455,80 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
         {
             if (sslSolidData == null || this._leftTable == null || this._rightTable == null || this._hashtableOfGearingComb.Count == 0)
             {
-                double[] result;
-                result = new double[3];
+                double[] result = new double[3];
                 return result;
             }
-            double num = 0.0;
-            double num2 = 0.0;
-            double num3 = 0.0;
-            int num4 = 0;
+            double upperGapSum = 0.0;
+            double lowerGapSum = 0.0;
+            double overlapSum = 0.0;
+            int pairCount = 0;
             Vector3dCollection vertices = sslSolidData.Vertices;
-            Vector3d[] array = new Vector3d[]
+            Vector3d[] dentVertices = new Vector3d[]
 			{
 				Vector3d.Zero,
 				Vector3d.Zero,
 				Vector3d.Zero,
 				Vector3d.Zero
 			};
-            Vector3d[] array2 = new Vector3d[]
+            Vector3d[] toothVertices = new Vector3d[]
 			{
 				Vector3d.Zero,
 				Vector3d.Zero,
 				Vector3d.Zero,
 				Vector3d.Zero
 			};
-            int num5 = 0;
-            int num6 = 0;
+            int dentRowIndex = 0;
+            int toothRowIndex = 0;
             IDictionaryEnumerator enumerator = this._hashtableOfGearingComb.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                DictionaryEntry dictionaryEntry = (DictionaryEntry)enumerator.Current;
-                num5 = (int)dictionaryEntry.Key;
+                DictionaryEntry pair = (DictionaryEntry)enumerator.Current;
+                dentRowIndex = (int)pair.Key;
                 // Rows up to index - 2 and up to index + 1 are read, so pairs too close to either
                 // end of a table are skipped.
-                if (num5 > 1 && num5 < this._leftTable.Length - 1)
+                if (dentRowIndex > 1 && dentRowIndex < this._leftTable.Length - 1)
                 {
-                    EcpTwoTerminalCombDataConverter.VertexTableRow vertexTableRow = this._leftTable[num5];
-                    array[0] = vertices[vertexTableRow.IndexOfVertex];
-                    vertexTableRow = this._leftTable[num5 + 1];
-                    array[1] = vertices[vertexTableRow.IndexOfVertex];
-                    vertexTableRow = this._leftTable[num5 - 1];
-                    array[2] = vertices[vertexTableRow.IndexOfVertex];
-                    vertexTableRow = this._leftTable[num5 - 2];
-                    array[3] = vertices[vertexTableRow.IndexOfVertex];
-                    num6 = (int)dictionaryEntry.Value;
-                    if (num6 > 1 && num6 < this._rightTable.Length - 1)
+                    EcpTwoTerminalCombDataConverter.VertexTableRow row = this._leftTable[dentRowIndex];
+                    dentVertices[0] = vertices[row.IndexOfVertex];
+                    row = this._leftTable[dentRowIndex + 1];
+                    dentVertices[1] = vertices[row.IndexOfVertex];
+                    row = this._leftTable[dentRowIndex - 1];
+                    dentVertices[2] = vertices[row.IndexOfVertex];
+                    row = this._leftTable[dentRowIndex - 2];
+                    dentVertices[3] = vertices[row.IndexOfVertex];
+                    toothRowIndex = (int)pair.Value;
+                    if (toothRowIndex > 1 && toothRowIndex < this._rightTable.Length - 1)
                     {
-                        vertexTableRow = this._rightTable[num6 - 1];
-                        array2[0] = vertices[vertexTableRow.IndexOfVertex];
-                        vertexTableRow = this._rightTable[num6 - 2];
-                        array2[1] = vertices[vertexTableRow.IndexOfVertex];
-                        vertexTableRow = this._rightTable[num6];
-                        array2[2] = vertices[vertexTableRow.IndexOfVertex];
-                        vertexTableRow = this._rightTable[num6 + 1];
-                        array2[3] = vertices[vertexTableRow.IndexOfVertex];
+                        row = this._rightTable[toothRowIndex - 1];
+                        toothVertices[0] = vertices[row.IndexOfVertex];
+                        row = this._rightTable[toothRowIndex - 2];
+                        toothVertices[1] = vertices[row.IndexOfVertex];
+                        row = this._rightTable[toothRowIndex];
+                        toothVertices[2] = vertices[row.IndexOfVertex];
+                        row = this._rightTable[toothRowIndex + 1];
+                        toothVertices[3] = vertices[row.IndexOfVertex];
                         // Upper gap (below the right tooth, as the generator lays it) is the Y
                         // distance from the right tooth-tip end to the vertex before the left dent.
                         // Lower gap is from the left dent end to the vertex before the tooth tip.
-                        num += System.Math.Abs(array2[2].Y - array[2].Y);
-                        num2 += System.Math.Abs(array[0].Y - array2[0].Y);
+                        upperGapSum += System.Math.Abs(toothVertices[2].Y - dentVertices[2].Y);
+                        lowerGapSum += System.Math.Abs(dentVertices[0].Y - toothVertices[0].Y);
                         // Overlap is the X distance from the right tooth's tip to the vertex after
                         // the left dent. The sign is kept, so it is not taken as an absolute
                         // value.
-                        num3 += array[1].X - array2[0].X;
-                        num4++;
+                        overlapSum += dentVertices[1].X - toothVertices[0].X;
+                        pairCount++;
                     }
                 }
             }
-            if (num4 == 0)
+            if (pairCount == 0)
             {
                 return new double[3];
             }
             return new double[]
 			{
-				num / (double)num4,
-				num2 / (double)num4,
-				num3 / (double)num4
+				upperGapSum / (double)pairCount,
+				lowerGapSum / (double)pairCount,
+				overlapSum / (double)pairCount
 			};
         }
         /// <summary>
@@ -544,55 +543,52 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return new double[2];
             }
-            double num = 0.0;
-            double num2 = 0.0;
-            double[] array;
-            array = new double[2];
-            int[] array3;
-            array3 = new int[2];
-            Vector3d[] array4;
-            array4 = new Vector3d[]
+            double lowerThicknessSum = 0.0;
+            double upperThicknessSum = 0.0;
+            double[] zDistances = new double[2];
+            int[] sampleCounts = new int[2];
+            Vector3d[] pairVertices = new Vector3d[]
 			{
 				Vector3d.Zero,
 				Vector3d.Zero
 			};
             Vector3dCollection vertices = sslSolidData.Vertices;
-            foreach (DictionaryEntry dictionaryEntry in this._hashtableOfGearingComb)
+            foreach (DictionaryEntry pair in this._hashtableOfGearingComb)
             {
-                array4[0] = vertices[this._leftTable[(int)dictionaryEntry.Key].IndexOfVertex];
-                array4[1] = vertices[this._rightTable[(int)dictionaryEntry.Value].IndexOfVertex];
-                foreach (Vector3d vector3d in vertices)
+                pairVertices[0] = vertices[this._leftTable[(int)pair.Key].IndexOfVertex];
+                pairVertices[1] = vertices[this._rightTable[(int)pair.Value].IndexOfVertex];
+                foreach (Vector3d vertex in vertices)
                 {
                     // The scan covers every vertex of the solid, so a vertex of the other block at
                     // the same XY also adds its Z distance.
-                    if (System.Math.Abs(array4[0].X - vector3d.X) <= DataStateManager.Tolerance && System.Math.Abs(array4[0].Y - vector3d.Y) <= DataStateManager.Tolerance)
+                    if (System.Math.Abs(pairVertices[0].X - vertex.X) <= DataStateManager.Tolerance && System.Math.Abs(pairVertices[0].Y - vertex.Y) <= DataStateManager.Tolerance)
                     {
-                        array[0] = System.Math.Abs(array4[0].Z - vector3d.Z);
-                        if (array[0] > DataStateManager.Tolerance)
+                        zDistances[0] = System.Math.Abs(pairVertices[0].Z - vertex.Z);
+                        if (zDistances[0] > DataStateManager.Tolerance)
                         {
-                            num += array[0];
-                            array3[0]++;
+                            lowerThicknessSum += zDistances[0];
+                            sampleCounts[0]++;
                         }
                     }
-                    if (System.Math.Abs(array4[1].X - vector3d.X) <= DataStateManager.Tolerance && System.Math.Abs(array4[1].Y - vector3d.Y) <= DataStateManager.Tolerance)
+                    if (System.Math.Abs(pairVertices[1].X - vertex.X) <= DataStateManager.Tolerance && System.Math.Abs(pairVertices[1].Y - vertex.Y) <= DataStateManager.Tolerance)
                     {
-                        array[1] = System.Math.Abs(array4[1].Z - vector3d.Z);
-                        if (array[1] > DataStateManager.Tolerance)
+                        zDistances[1] = System.Math.Abs(pairVertices[1].Z - vertex.Z);
+                        if (zDistances[1] > DataStateManager.Tolerance)
                         {
-                            num2 += array[1];
-                            array3[1]++;
+                            upperThicknessSum += zDistances[1];
+                            sampleCounts[1]++;
                         }
                     }
                 }
             }
-            if (array3[0] == 0 || array3[1] == 0)
+            if (sampleCounts[0] == 0 || sampleCounts[1] == 0)
             {
                 return null;
             }
             return new double[]
 			{
-				num / (double)array3[0],
-				num2 / (double)array3[1]
+				lowerThicknessSum / (double)sampleCounts[0],
+				upperThicknessSum / (double)sampleCounts[1]
 			};
         }
         internal override EcpDataConverter.StrokeDataCollection GetOuterStrokeTable(EcpComponentParameter parameter)
@@ -614,82 +610,82 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             }
             // Pitch between two lower teeth, excluding the tooth itself: the gap below an upper
             // tooth, that tooth, and the gap above it.
-            double num = ecpTwoTerminalCombParameter.UpperGapWidth + ecpTwoTerminalCombParameter.LowerGapWidth + ecpTwoTerminalCombParameter.CombWidth;
+            double toothSpacing = ecpTwoTerminalCombParameter.UpperGapWidth + ecpTwoTerminalCombParameter.LowerGapWidth + ecpTwoTerminalCombParameter.CombWidth;
             // Margin left at each end of the lower base after N + 1 lower teeth and N pitches. For
             // example, Length 100, CombWidth 2, both gaps 3 (pitch 8) and N = 5 give (100 - (10 *
             // 5 + 2)) / 2 = 24.
-            double num2 = (ecpTwoTerminalCombParameter.Length - ((ecpTwoTerminalCombParameter.CombWidth + num) * (double)ecpTwoTerminalCombParameter.RepeatCombNumber + ecpTwoTerminalCombParameter.CombWidth)) * 0.5;
-            if (num2 < 0.0)
+            double margin = (ecpTwoTerminalCombParameter.Length - ((ecpTwoTerminalCombParameter.CombWidth + toothSpacing) * (double)ecpTwoTerminalCombParameter.RepeatCombNumber + ecpTwoTerminalCombParameter.CombWidth)) * 0.5;
+            if (margin < 0.0)
             {
                 return null;
             }
             EcpDataConverter.StrokeDataCollection strokeDataCollection = new EcpDataConverter.StrokeDataCollection();
-            int num3 = 0;
-            int num4 = ecpTwoTerminalCombParameter.RepeatCombNumber;
+            int vertexIndex = 0;
+            int repeatCount = ecpTwoTerminalCombParameter.RepeatCombNumber;
             if (blockNumber == 0u || blockNumber == 1u)
             {
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.LowerWidth));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.LowerWidth));
                 // A margin within the tolerance gets no stroke, so no zero-length edge is
                 // produced.
-                if (System.Math.Abs(num2) > DataStateManager.Tolerance)
+                if (System.Math.Abs(margin) > DataStateManager.Tolerance)
                 {
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusY, num2));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusY, margin));
                 }
-                for (int i = 0; i < num4; i++)
+                for (int i = 0; i < repeatCount; i++)
                 {
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusY, ecpTwoTerminalCombParameter.CombWidth));
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusY, num));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusY, ecpTwoTerminalCombParameter.CombWidth));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusY, toothSpacing));
                 }
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusY, ecpTwoTerminalCombParameter.CombWidth));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
-                if (System.Math.Abs(num2) > DataStateManager.Tolerance)
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusY, ecpTwoTerminalCombParameter.CombWidth));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
+                if (System.Math.Abs(margin) > DataStateManager.Tolerance)
                 {
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusY, num2));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusY, margin));
                 }
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.LowerWidth));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.LowerWidth));
             }
             // Upper-block indices restart at 0 when that block is drawn on its own, and continue
             // after the lower block's last index for block 0.
             if (blockNumber != 0u)
             {
-                num3 = 0;
+                vertexIndex = 0;
             }
             else
             {
-                num3++;
+                vertexIndex++;
             }
             if (blockNumber == 0u || blockNumber == 2u)
             {
                 // The upper block starts its first tooth one lower tooth and one lower gap above
                 // the lower margin. With the numbers above, this is 24 + 2 + 3 = 29.
-                if (System.Math.Abs(num2) > DataStateManager.Tolerance)
+                if (System.Math.Abs(margin) > DataStateManager.Tolerance)
                 {
-                    num2 += ecpTwoTerminalCombParameter.CombWidth + ecpTwoTerminalCombParameter.LowerGapWidth;
+                    margin += ecpTwoTerminalCombParameter.CombWidth + ecpTwoTerminalCombParameter.LowerGapWidth;
                 }
                 else
                 {
-                    num2 = ecpTwoTerminalCombParameter.CombWidth + ecpTwoTerminalCombParameter.LowerGapWidth;
+                    margin = ecpTwoTerminalCombParameter.CombWidth + ecpTwoTerminalCombParameter.LowerGapWidth;
                 }
                 // The first upper tooth is drawn before the loop and the last one after it, so the
                 // loop runs N - 1 times. The total of upper teeth is N.
-                num4--;
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.UpperWidth));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusY, ecpTwoTerminalCombParameter.Length));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.UpperWidth));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusY, num2));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
-                for (int i = 0; i < num4; i++)
+                repeatCount--;
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.UpperWidth));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusY, ecpTwoTerminalCombParameter.Length));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.UpperWidth));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusY, margin));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
+                for (int i = 0; i < repeatCount; i++)
                 {
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusY, ecpTwoTerminalCombParameter.CombWidth));
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusY, num));
-                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusY, ecpTwoTerminalCombParameter.CombWidth));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusY, toothSpacing));
+                    strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusX, ecpTwoTerminalCombParameter.CombLength));
                 }
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.MinusY, ecpTwoTerminalCombParameter.CombWidth));
-                strokeDataCollection.Add(new EcpDataConverter.StrokeData(num3++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.MinusY, ecpTwoTerminalCombParameter.CombWidth));
+                strokeDataCollection.Add(new EcpDataConverter.StrokeData(vertexIndex++, DirectionFlag.PlusX, ecpTwoTerminalCombParameter.CombLength));
             }
             return strokeDataCollection;
         }
@@ -716,34 +712,34 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             if (this._debuggingSupporter != null)
             {
                 this._debuggingSupporter.DumpString("##### 立体形状の解析結果 #####\n");
-                string str = "左櫛歯形状の最上面番号 : \n";
-                str = str + "\t" + (topFaceIndex[0] + 1).ToString("d5");
-                this._debuggingSupporter.DumpString(str);
-                str = "右櫛歯形状の最上面番号 : \n";
-                str = str + "\t" + (topFaceIndex[1] + 1).ToString("d5");
-                this._debuggingSupporter.DumpString(str);
-                int num = 0;
-                int num2 = 0;
+                string message = "左櫛歯形状の最上面番号 : \n";
+                message = message + "\t" + (topFaceIndex[0] + 1).ToString("d5");
+                this._debuggingSupporter.DumpString(message);
+                message = "右櫛歯形状の最上面番号 : \n";
+                message = message + "\t" + (topFaceIndex[1] + 1).ToString("d5");
+                this._debuggingSupporter.DumpString(message);
+                int rowCount = 0;
+                int vertexIndex = 0;
                 Vector3dCollection vertices = solidData.Vertices;
                 this._debuggingSupporter.DumpString("左平面テーブル :");
                 this._debuggingSupporter.DumpString("\t" + DebuggingSupporter.SecondParagraphString);
                 this._debuggingSupporter.DumpString("\t頂点番号\t方向フラグ\t線分長\t歯コード");
                 this._debuggingSupporter.DumpString("\t" + DebuggingSupporter.SecondParagraphString);
-                num = this._leftTable.Length;
-                for (int i = 0; i < num; i++)
+                rowCount = this._leftTable.Length;
+                for (int i = 0; i < rowCount; i++)
                 {
-                    num2 = this._leftTable[i].IndexOfVertex;
-                    this._debuggingSupporter.DumpString("\tV[" + (num2 + 1).ToString() + "] = \t" + vertices[num2].ToString() + "\t" + ((uint)this._leftTable[i].DirFlag).ToString() + "\t" + this._leftTable[i].Length.ToString("e") + "\t" + ((uint)this._leftTable[i].CombCode).ToString());
+                    vertexIndex = this._leftTable[i].IndexOfVertex;
+                    this._debuggingSupporter.DumpString("\tV[" + (vertexIndex + 1).ToString() + "] = \t" + vertices[vertexIndex].ToString() + "\t" + ((uint)this._leftTable[i].DirFlag).ToString() + "\t" + this._leftTable[i].Length.ToString("e") + "\t" + ((uint)this._leftTable[i].CombCode).ToString());
                 }
                 this._debuggingSupporter.DumpString("\n右平面テーブル :");
                 this._debuggingSupporter.DumpString("\t" + DebuggingSupporter.SecondParagraphString);
                 this._debuggingSupporter.DumpString("\t頂点番号\t方向フラグ\t線分長\t歯コード\t");
                 this._debuggingSupporter.DumpString("\t" + DebuggingSupporter.SecondParagraphString);
-                num = this._rightTable.Length;
-                for (int j = 0; j < num; j++)
+                rowCount = this._rightTable.Length;
+                for (int j = 0; j < rowCount; j++)
                 {
-                    num2 = this._rightTable[j].IndexOfVertex;
-                    this._debuggingSupporter.DumpString("\tV[" + (num2 + 1).ToString() + "] = \t" + vertices[num2].ToString() + "\t" + ((uint)this._rightTable[j].DirFlag).ToString() + "\t" + this._rightTable[j].Length.ToString("e") + "\t" + ((uint)this._rightTable[j].CombCode).ToString());
+                    vertexIndex = this._rightTable[j].IndexOfVertex;
+                    this._debuggingSupporter.DumpString("\tV[" + (vertexIndex + 1).ToString() + "] = \t" + vertices[vertexIndex].ToString() + "\t" + ((uint)this._rightTable[j].DirFlag).ToString() + "\t" + this._rightTable[j].Length.ToString("e") + "\t" + ((uint)this._rightTable[j].CombCode).ToString());
                 }
             }
             if (!this.CreateGearingCombHashtable(solidData))
@@ -756,9 +752,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 this._debuggingSupporter.DumpString("\t" + DebuggingSupporter.SecondParagraphString);
                 this._debuggingSupporter.DumpString("\t左櫛歯 index\t右櫛歯 index");
                 this._debuggingSupporter.DumpString("\t" + DebuggingSupporter.SecondParagraphString);
-                foreach (DictionaryEntry dictionaryEntry in this._hashtableOfGearingComb)
+                foreach (DictionaryEntry pair in this._hashtableOfGearingComb)
                 {
-                    this._debuggingSupporter.DumpString("\t" + dictionaryEntry.Key.ToString() + "\t" + dictionaryEntry.Value.ToString());
+                    this._debuggingSupporter.DumpString("\t" + pair.Key.ToString() + "\t" + pair.Value.ToString());
                 }
                 this._debuggingSupporter.DumpString("");
             }
@@ -775,9 +771,9 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return null;
             }
-            foreach (BoundingBox3d current in parameter.BoundingBoxes)
+            foreach (BoundingBox3d boundingBox in parameter.BoundingBoxes)
             {
-                if (current.IsEmpty)
+                if (boundingBox.IsEmpty)
                 {
                     return null;
                 }
@@ -792,25 +788,25 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             // are level.
             double z = System.Math.Max(ecpTwoTerminalCombParameter.LowerCombThickness, ecpTwoTerminalCombParameter.UpperCombThickness);
             EcpDataConverter.StrokeDataCollection outerStrokeTable = this.GetOuterStrokeTable(parameter, 1u);
-            SslSolidData sslSolidData = base.AnalyzeStrokeData(outerStrokeTable, new Vector3d(0.0, 0.0, z), thickness);
+            SslSolidData lowerSolid = base.AnalyzeStrokeData(outerStrokeTable, new Vector3d(0.0, 0.0, z), thickness);
             outerStrokeTable = this.GetOuterStrokeTable(parameter, 2u);
             // The upper block starts where the lower base and both combs would end, pulled back by
             // the overlap. For example, LowerWidth 20, CombLength 10 and overlap 4 give x = 36.
             double x = ecpTwoTerminalCombParameter.LowerWidth + 2.0 * ecpTwoTerminalCombParameter.CombLength - ecpTwoTerminalCombParameter.OverlappedInitialWidth;
             thickness = ecpTwoTerminalCombParameter.UpperCombThickness;
-            SslSolidData sslSolidData2 = base.AnalyzeStrokeData(outerStrokeTable, new Vector3d(x, 0.0, z), thickness);
-            if (sslSolidData == null || sslSolidData2 == null)
+            SslSolidData upperSolid = base.AnalyzeStrokeData(outerStrokeTable, new Vector3d(x, 0.0, z), thickness);
+            if (lowerSolid == null || upperSolid == null)
             {
                 return null;
             }
-            SslSolidData sslSolidData3 = sslSolidData;
-            sslSolidData3.Append(sslSolidData2);
-            foreach (SslBlockData current2 in sslSolidData3.Blocks)
+            SslSolidData combinedSolid = lowerSolid;
+            combinedSolid.Append(upperSolid);
+            foreach (SslBlockData block in combinedSolid.Blocks)
             {
                 // Density is set on every block after Append, so both blocks get the same value.
-                current2.Density = ecpTwoTerminalCombParameter.Density;
+                block.Density = ecpTwoTerminalCombParameter.Density;
             }
-            return sslSolidData3;
+            return combinedSolid;
         }
         /// <summary>
         /// Fills _boundingBoxes in left-then-right order and records which block index is which.
@@ -822,26 +818,26 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return false;
             }
-            BoundingBox3d[] array = new BoundingBox3d[]
+            BoundingBox3d[] blockBoxes = new BoundingBox3d[]
 			{
 				solidData.GetBlockOuterBounds(0),
 				solidData.GetBlockOuterBounds(1)
 			};
-            if (array[0].Right < array[1].Right)
+            if (blockBoxes[0].Right < blockBoxes[1].Right)
             {
                 this._leftBlockIndex = 0;
                 this._rightBlockIndex = 1;
-                this._boundingBoxes.Add(array[0]);
-                this._boundingBoxes.Add(array[1]);
+                this._boundingBoxes.Add(blockBoxes[0]);
+                this._boundingBoxes.Add(blockBoxes[1]);
             }
             else
             {
-                if (array[0].Right > array[1].Right)
+                if (blockBoxes[0].Right > blockBoxes[1].Right)
                 {
                     this._leftBlockIndex = 1;
                     this._rightBlockIndex = 0;
-                    this._boundingBoxes.Add(array[1]);
-                    this._boundingBoxes.Add(array[0]);
+                    this._boundingBoxes.Add(blockBoxes[1]);
+                    this._boundingBoxes.Add(blockBoxes[0]);
                 }
                 else
                 {
@@ -912,68 +908,68 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
             {
                 return null;
             }
-            bool flag = false;
-            SslFaceData sslFaceData = null;
-            SslLoopDataCollection sslLoopDataCollection = null;
-            NumberCollection numberCollection = null;
-            NumberCollection numberCollection2 = null;
-            SslBlockData[] array = new SslBlockData[]
+            bool hasVertexOffFront = false;
+            SslFaceData face = null;
+            SslLoopDataCollection loops = null;
+            NumberCollection faceNumbers = null;
+            NumberCollection loopVertexNumbers = null;
+            SslBlockData[] blocks = new SslBlockData[]
 			{
 				solidData.Blocks[this._leftBlockIndex],
 				solidData.Blocks[this._rightBlockIndex]
 			};
-            double[] array2 = new double[]
+            double[] frontZ = new double[]
 			{
 				this._boundingBoxes[0].Front,
 				this._boundingBoxes[1].Front
 			};
             Vector3dCollection vertices = solidData.Vertices;
-            Vector3d v = Vector3d.Zero;
-            int[] array3 = new int[]
+            Vector3d vertex = Vector3d.Zero;
+            int[] topFaceIndices = new int[]
 			{
 				-1,
 				-1
 			};
             for (int i = 0; i < 2; i++)
             {
-                numberCollection = array[i].FaceNumber;
-                IEnumerator enumerator = numberCollection.GetEnumerator();
+                faceNumbers = blocks[i].FaceNumber;
+                IEnumerator faceEnumerator = faceNumbers.GetEnumerator();
                 try
                 {
-                    while (enumerator.MoveNext())
+                    while (faceEnumerator.MoveNext())
                     {
-                        int num = (int)enumerator.Current;
-                        sslFaceData = solidData.Faces[num - 1];
-                        sslLoopDataCollection = sslFaceData.Loops;
-                        if (sslLoopDataCollection.Count > 0)
+                        int faceNumber = (int)faceEnumerator.Current;
+                        face = solidData.Faces[faceNumber - 1];
+                        loops = face.Loops;
+                        if (loops.Count > 0)
                         {
-                            flag = false;
-                            numberCollection2 = sslLoopDataCollection[0].VertexNumberSet;
-                            IEnumerator enumerator2 = numberCollection2.GetEnumerator();
+                            hasVertexOffFront = false;
+                            loopVertexNumbers = loops[0].VertexNumberSet;
+                            IEnumerator vertexEnumerator = loopVertexNumbers.GetEnumerator();
                             try
                             {
-                                while (enumerator2.MoveNext())
+                                while (vertexEnumerator.MoveNext())
                                 {
-                                    int num2 = (int)enumerator2.Current;
-                                    v = vertices[num2 - 1];
-                                    if (System.Math.Abs(v.Z - array2[i]) > DataStateManager.Tolerance)
+                                    int vertexNumber = (int)vertexEnumerator.Current;
+                                    vertex = vertices[vertexNumber - 1];
+                                    if (System.Math.Abs(vertex.Z - frontZ[i]) > DataStateManager.Tolerance)
                                     {
-                                        flag = true;
+                                        hasVertexOffFront = true;
                                         break;
                                     }
                                 }
                             }
                             finally
                             {
-                                IDisposable disposable = enumerator2 as IDisposable;
-                                if (disposable != null)
+                                IDisposable disposableVertexEnumerator = vertexEnumerator as IDisposable;
+                                if (disposableVertexEnumerator != null)
                                 {
-                                    disposable.Dispose();
+                                    disposableVertexEnumerator.Dispose();
                                 }
                             }
-                            if (!flag)
+                            if (!hasVertexOffFront)
                             {
-                                array3[i] = num - 1;
+                                topFaceIndices[i] = faceNumber - 1;
                                 break;
                             }
                         }
@@ -981,18 +977,18 @@ namespace Obmenix.Mems.Libraries.Data.Ecp
                 }
                 finally
                 {
-                    IDisposable disposable2 = enumerator as IDisposable;
-                    if (disposable2 != null)
+                    IDisposable disposableFaceEnumerator = faceEnumerator as IDisposable;
+                    if (disposableFaceEnumerator != null)
                     {
-                        disposable2.Dispose();
+                        disposableFaceEnumerator.Dispose();
                     }
                 }
             }
-            if (array3[0] == -1 || array3[1] == -1)
+            if (topFaceIndices[0] == -1 || topFaceIndices[1] == -1)
             {
                 return null;
             }
-            return array3;
+            return topFaceIndices;
         }
         /// <summary>
         /// Clears per-conversion state before the base conversion runs the analysis again. The
