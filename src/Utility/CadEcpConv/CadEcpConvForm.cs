@@ -813,11 +813,10 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 			// The joint form edits dataSet.JointNodes directly. Only the updated flag is taken
 			// from it.
 			JointTableForm jointTableForm = new JointTableForm(dataSet.JointNodes);
-			if(jointTableForm.ShowDialog() == DialogResult.OK)
+			if(jointTableForm.ShowDialog() == DialogResult.OK && jointTableForm.IsUpdated)
 			{
-				// A dialog that reports no update sets Updated to false, which can clear an
-				// earlier unsaved flag.
-				Updated = jointTableForm.IsUpdated;
+				// Only a change sets the flag, so an earlier unsaved change is kept.
+				Updated = true;
 			}
 		}
 
