@@ -72,6 +72,14 @@ namespace ObmenixMems.Tests
 					Column(h, CadFile).Select(Path.GetFileName));
 				Assert.Equal(new[] { "", "剛体平板", "剛体平板", "剛体フレーム", "梁バネ" }, Column(h, Type));
 				Assert.Equal(new[] { "無し", "X 軸反転", "左90度回転", "無し", "右90度回転" }, Column(h, RotateFlip));
+
+				// Files that hold no solid are imported unsorted.
+				string empty = Directory.CreateDirectory(Path.Combine(h.Dir, "empty")).FullName;
+				File.WriteAllText(Path.Combine(empty, "Anchor_x.ssl"), "/ no solid\n");
+				File.WriteAllText(Path.Combine(empty, "Anchor_y.ssl"), "/ no solid\n");
+				ImportFolder(h, empty);
+				Assert.Empty(h.Messages);
+				Assert.Equal(new[] { "Anchor_x.ssl", "Anchor_y.ssl" }, Column(h, CadFile).Skip(5).Select(Path.GetFileName).OrderBy(n => n));
 			}
 		}
 

@@ -1794,8 +1794,9 @@ namespace Obmenix.Mems.Utility.CadEcpConv
 				if(importFileCount > 1)
 				{
 					// Reorders the paths so the outermost containing body comes first and the rest
-					// follow by distance. With one file no sorting is needed.
-					filePaths = SortSslDataSet(extractDS, filePaths);
+					// follow by distance. With one file no sorting is needed, nor when the files
+					// hold no solid, where the sort gives null.
+					filePaths = SortSslDataSet(extractDS, filePaths) ?? filePaths;
 				}
 
 				//データローディング
