@@ -153,6 +153,19 @@ namespace ObmenixMems.Tests
 				Assert.Equal(before.Size.Width, after.Size.Width, 6);
 				Assert.True(changes > 0);
 				AssertNear(WindowRect(view, after), view.DrawData[1].Bounds);
+
+				// On a 15 µm grid, a grab in the lower left snaps the corner shown there: the
+				// minimum corner, moved by 13 and -11 µm from (150, -20), lands on (165, -30).
+				view.ViewStates.GridWidth = 15;
+				grab = view.ToWindowPosition(new Point2d(after.MinLocation.X + 10, after.MinLocation.Y + 10));
+				view.Move(grab);
+				HoldShift(true);
+				try { view.Down(grab); }
+				finally { HoldShift(false); }
+				drop = new PointF(grab.X + 13 * scale, grab.Y + 11 * scale);
+				view.Move(drop);
+				view.Up(drop);
+				Assert.Equal(new Point3d(165, -30, 0), component.Bounds.MinLocation);
 			}
 		}
 

@@ -723,18 +723,20 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
         {
             // 指定アンカー位置
             Point2d objPos = point;
+            // The anchor names a corner as the window shows it; object Y grows upward, so the
+            // window's lower left is the minimum corner.
             switch (anchor)
             {
-                case RoundAnchor.LowerLeft:
+                case RoundAnchor.UpperLeft:
                     // The anchor corner is moved onto the grid first, then the offset is taken
                     // away again so the minimum corner that is returned keeps the component's
                     // size.
                     objPos.Y += size.Height;
                     break;
-                case RoundAnchor.UpperRight:
+                case RoundAnchor.LowerRight:
                     objPos.X += size.Width;
                     break;
-                case RoundAnchor.LowerRight:
+                case RoundAnchor.UpperRight:
                     objPos.X += size.Width;
                     objPos.Y += size.Height;
                     break;
@@ -760,13 +762,13 @@ namespace Obmenix.Mems.Libraries.Windows.Controls
             // 指定アンカー位置
             switch (anchor)
             {
-                case RoundAnchor.LowerLeft:
+                case RoundAnchor.UpperLeft:
                     cross.Y -= size.Height;
                     break;
-                case RoundAnchor.UpperRight:
+                case RoundAnchor.LowerRight:
                     cross.X -= size.Width;
                     break;
-                case RoundAnchor.LowerRight:
+                case RoundAnchor.UpperRight:
                     cross.X -= size.Width;
                     cross.Y -= size.Height;
                     break;
