@@ -53,6 +53,11 @@ namespace ObmenixMems.Tests
 			Assert.Equal(0, box.Bottom, 9);
 			Assert.Equal(100, box.Top, 9);
 			Assert.Equal(10, box.Front - box.Back, 9);
+			// A box with a zero extent, as the size constructors allow, rotates too.
+			Assert.Equal(new BoundingBox3d(-50, 0, 0, 50, 100, 0),
+				BoundingBox3d.RotateFlip(new BoundingBox3d(0, 0, 0, 100, 50, 0), GeometricRotateFlipType.Rotate90FlipNone, false));
+			Assert.Equal(new BoundingBox2d(0, 0, 0, 100),
+				BoundingBox2d.RotateFlip(new BoundingBox2d(0, 0, 100, 0), GeometricRotateFlipType.Rotate90FlipNone, false));
 		}
 			[Fact]
 		public void BoxLocationDataComparerPutsNearerBoxesFirst()

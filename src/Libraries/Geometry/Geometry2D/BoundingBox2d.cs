@@ -284,9 +284,9 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 				}
 			}
 
-			// This throws if the input had zero width or height, since the corner constructor
-			// needs min strictly below max.
-			return new BoundingBox2d(minLocation, maxLocation);
+			// The corners are set directly, so a box with zero width or height keeps it and does
+			// not throw.
+			return new BoundingBox2d { _minLocation = minLocation, _maxLocation = maxLocation };
 		}
 
 		public override string ToString()

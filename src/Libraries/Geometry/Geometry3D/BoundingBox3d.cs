@@ -254,9 +254,9 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
                     maxLocation.Z = curCorner.Z;
             }
 
-            // The constructor's strict check applies here, so a transform that collapses an axis
-            // throws.
-            return new BoundingBox3d(minLocation, maxLocation);
+            // The corners are set directly, so a box with a zero extent keeps it and does not
+            // throw.
+            return new BoundingBox3d { _minLocation = minLocation, _maxLocation = maxLocation };
         }
 
         #region Property Overrides
