@@ -53,11 +53,18 @@ namespace ObmenixMems.Tests
 			Assert.Equal(0, box.Bottom, 9);
 			Assert.Equal(100, box.Top, 9);
 			Assert.Equal(10, box.Front - box.Back, 9);
-			// A box with a zero extent, as the size constructors allow, rotates too.
-			Assert.Equal(new BoundingBox3d(-50, 0, 0, 50, 100, 0),
-				BoundingBox3d.RotateFlip(new BoundingBox3d(0, 0, 0, 100, 50, 0), GeometricRotateFlipType.Rotate90FlipNone, false));
-			Assert.Equal(new BoundingBox2d(0, 0, 0, 100),
-				BoundingBox2d.RotateFlip(new BoundingBox2d(0, 0, 100, 0), GeometricRotateFlipType.Rotate90FlipNone, false));
+		}
+
+		[Fact]
+		public void BoxesWithAZeroExtentRotateAndUnite()
+		{
+			// The size constructors allow a zero extent.
+			BoundingBox3d flat = new BoundingBox3d(0, 0, 0, 100, 50, 0);
+			Assert.Equal(new BoundingBox3d(-50, 0, 0, 50, 100, 0), BoundingBox3d.RotateFlip(flat, GeometricRotateFlipType.Rotate90FlipNone, false));
+			Assert.Equal(new BoundingBox3d(0, 0, 0, 200, 50, 0), BoundingBox3d.Union(flat, new BoundingBox3d(100, 0, 0, 100, 50, 0)));
+			BoundingBox2d line = new BoundingBox2d(0, 0, 100, 0);
+			Assert.Equal(new BoundingBox2d(0, 0, 0, 100), BoundingBox2d.RotateFlip(line, GeometricRotateFlipType.Rotate90FlipNone, false));
+			Assert.Equal(new BoundingBox2d(0, 0, 200, 0), BoundingBox2d.Union(line, new BoundingBox2d(100, 0, 100, 0)));
 		}
 			[Fact]
 		public void BoxLocationDataComparerPutsNearerBoxesFirst()

@@ -350,13 +350,8 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 		public static BoundingBox2d Union(BoundingBox2d left, BoundingBox2d right)
 		{
 			left.Union(right);
-			if (left.IsEmpty)
-			{
-				return left;
-			}
-			// This goes through the corner constructor, so a union that ends up with zero width or
-			// height throws.
-			return new BoundingBox2d(left._minLocation, left._maxLocation);
+			// Returned as merged, so an empty union or one with zero width or height does not throw.
+			return left;
 		}
 
 		public static bool operator ==(BoundingBox2d left, BoundingBox2d right)

@@ -314,12 +314,9 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         {
             // left is a copy, so the caller's box is not changed.
             left.Union(right);
-            if (left.IsEmpty)
-                return left;
 
-            // Rebuilt through the checking constructor, so the result must have a strict gap on
-            // every axis.
-            return new BoundingBox3d(left._minLocation, left._maxLocation);
+            // Returned as merged, so an empty union or one with a zero extent does not throw.
+            return left;
         }
 
         #endregion
