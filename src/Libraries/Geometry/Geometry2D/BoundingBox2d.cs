@@ -130,9 +130,10 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 		}
 
 		/// <summary>
-		/// Corners are tested in the order bottom-left, bottom-right, top-right, top-left. True is
-		/// returned when some corners are inside and some outside. With four corners inside, or
-		/// none, the result is false.
+		/// Corners are tested in the order bottom-left, bottom-right, top-right, top-left, and
+		/// corners both inside and outside answer true at once. Otherwise the boxes intersect when
+		/// they overlap on both axes, also when one holds the other; as with Contains, boxes that
+		/// only share an edge do not.
 		/// </summary>
 		public bool IntersectsWith(BoundingBox2d box)
 		{
@@ -169,7 +170,8 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry2D
 				return true;
 			}
 
-			return contains > 0 && contains < 4;
+			return box.Left < this.Right && this.Left < box.Right
+				&& box.Bottom < this.Top && this.Bottom < box.Top;
 		}
 
 		public void Offset(double x, double y)

@@ -115,8 +115,9 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
         }
 
         /// <summary>
-        /// Corners are tested in a fixed order. The result is true when some corners are inside and
-        /// some outside.
+        /// Corners are tested in a fixed order, and corners both inside and outside answer true at
+        /// once. Otherwise the boxes intersect when they overlap on every axis, also when one holds
+        /// the other; as with Contains, boxes that only share a face do not.
         /// </summary>
         public bool IntersectsWith(BoundingBox3d box)
         {
@@ -152,7 +153,9 @@ namespace Obmenix.Mems.Libraries.Geometry.Geometry3D
             else if (intersects > 0)
                 return true;
 
-            return intersects > 0 && intersects < 8;
+            return box.Left < this.Right && this.Left < box.Right
+                && box.Bottom < this.Top && this.Bottom < box.Top
+                && box.Back < this.Front && this.Back < box.Front;
         }
 
         public void Offset(double x, double y, double z)
