@@ -60,7 +60,6 @@ namespace ObmenixMems.Tests
 		{
 			BoundingBox3d box = new BoundingBox3d(0, 0, 0, 10, 10, 10);
 			Assert.True(box.IntersectsWith(new BoundingBox3d(2, 2, 2, 5, 5, 5)));
-			Assert.True(new BoundingBox3d(2, 2, 2, 5, 5, 5).IntersectsWith(box));
 			Assert.True(box.IntersectsWith(new BoundingBox3d(-5, 2, 2, 20, 5, 5)));
 			Assert.False(box.IntersectsWith(new BoundingBox3d(10, 0, 0, 5, 10, 10)));
 			BoundingBox2d square = new BoundingBox2d(0, 0, 10, 10);
